@@ -1,0 +1,10 @@
+using System;
+
+namespace CommonTools.TS
+{
+    /// <summary>
+    /// Called on timeout with the key of the item that timed out and a caller-supplied context
+    /// object.
+    /// </summary>
+    public delegate void TimeoutCallback<T>(T objectKey,Object context);
+}
