@@ -246,7 +246,7 @@ namespace Tools.Command
                         CurSendCommand.CompleteCallback?.Invoke(CurSendCommand.SendCmd, null);
                         LastSendCommand = CurSendCommand;
                         // 如果是循环发送的命令, 重置重发次数
-                        if (CurSendCommand.CmdType.Equals(CmdType.Cycle))
+                        if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
                         {
                             CurSendCommand.RetryTime = 0;
                         }
@@ -271,7 +271,7 @@ namespace Tools.Command
                             // 执行失败回调
                             CurSendCommand.FailureCallback?.Invoke(CurSendCommand.SendCmd);
                             // 如果是循环发送的命令, 重置重发次数
-                            if (CurSendCommand.CmdType.Equals(CmdType.Cycle))
+                            if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
                             {
                                 Log.Debug(TAG, "循环发送的命令,重置重发次数");
                                 // Cyclic commands get a fresh retry count for their next turn;
@@ -429,7 +429,7 @@ namespace Tools.Command
                 CurSendCommand.CompleteCallback.BeginInvoke(CurSendCommand.SendCmd, data, an, null);
 
                 // 如果是循环发送的命令, 重置重发次数
-                if (CurSendCommand.CmdType.Equals(CmdType.Cycle))
+                if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
                 {
                     // Retry count is reset only when a completion callback exists.
                     CurSendCommand.RetryTime = 0;

@@ -60,6 +60,12 @@ namespace BMS_PC_Display
         public void init()
         {
             this.InitPlugins();
+            // 没有插件选择产品类型和通信方式时, 使用主程序的默认值: RS-485, 产品类型 0 (JSON 串口)
+            if (_CommunicateMethod == null)
+            {
+                if (Global.ProductType == -1) SetProductType(Global.PRODUCT_TYPE_EXCHANGE_POWER);
+                SetCommunicateMethod(Global.CommunicateMethd);
+            }
             this.initData();
         }
 

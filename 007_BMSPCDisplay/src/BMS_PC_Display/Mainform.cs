@@ -141,6 +141,9 @@ namespace BMS_PC_Display
         private void FrmMain_Load(object sender, EventArgs e)
         {
             mController.init();
+            SetLanguage("cn");
+            // 语言表会改标题, 再按 app_info.txt 设置一次
+            initWindowAppearance();
             initTheme();
             initVersion();
             // registerHandler subscribes formClosing before MainForm_FormClosing is added below.
@@ -331,6 +334,7 @@ namespace BMS_PC_Display
             {
                 mTopToolStrip.Show();
                 mTabControl.Top = mTabControl.Top + mTopToolStrip.Height;
+                mTabControl.Height = mTabControl.Height - mTopToolStrip.Height;
             }
         }
 
@@ -404,7 +408,7 @@ namespace BMS_PC_Display
         private void mTabController_SelectedIndexChange(object sender, EventArgs e)
         {
             // While polling, only tabs whose first control type name contains RealTimeMonitoring
-            // or ParallelMonitoring may be shown. Any other tab is reverted before the plugin
+            // or CalraNo (the parallel-monitoring form) may be shown. Any other tab is reverted before the plugin
             // callbacks run.
             if (Global.isPolling)
             {
@@ -414,7 +418,7 @@ namespace BMS_PC_Display
                     string typeName =
                         currentTab.Controls[0].GetType().FullName;
                     if (!(typeName.Contains("RealTimeMonitoring") || typeName.Contains(
-                            "ParallelMonitoring"))) // 检查类型名称是否包含 "RealTimeMonitoring" 或 "ParallelMonitoring"
+                            "CalraNo"))) // 检查类型名称是否包含 "RealTimeMonitoring" 或 "CalraNo"
                     {
                         // Needs ChangeHostLanguage to have run with these keys, because
                         // _Translation is null until then.

@@ -2,9 +2,9 @@ using System.Linq;
 
 namespace BMS_PC_Display.Utils
 {
-    public class ByteUtil
+    public static class ByteUtil
     {
-        public static string Bytes2HexString(byte[] data)
+        public static string Bytes2HexString(this byte[] data)
         {
             // The output is comma-separated, so { 0x0A, 0xFF } gives "0A, FF".
             return string.Join(", ", data.Select(b => b.ToString("X2")));

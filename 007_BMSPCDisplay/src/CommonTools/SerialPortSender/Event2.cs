@@ -13,7 +13,7 @@ namespace CommonTools.SerialPortSender
         public Action Preload;
         public Action PreRefreshUI;
         /// <summary>
-        /// Only PorcessResult.Successful ends the wait for a reply.
+        /// Only PorcessResult.Success ends the wait for a reply.
         /// </summary>
         public Func<string, Dictionary<string, string>, PorcessResult> Process;
         public Action AfterProcessRefreshUI;

@@ -93,13 +93,13 @@ namespace CommonTools.SerialPortSender
         }
 
         /// <summary>
-        /// Replies that arrive when no event is current are dropped. A result other than Successful
+        /// Replies that arrive when no event is current are dropped. A result other than Success
         /// keeps the wait going.
         /// </summary>
         public void DealData(String portName, Dictionary<String, String> data)
         {
             if (mCurrentEvnet == null) return;
-             if (mCurrentEvnet.Process(portName, data) == PorcessResult.Successful)
+             if (mCurrentEvnet.Process(portName, data) == PorcessResult.Success)
             {
                 mIsHandle = true;
                 _Waithandle.Set();

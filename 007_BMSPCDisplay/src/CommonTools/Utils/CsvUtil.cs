@@ -10,7 +10,7 @@ namespace CommonTools.Utils
     /// comes from GetCsvLangIndex. Every comma splits a value and there is no quoting, so a
     /// translated text cannot contain a comma.
     /// </summary>
-    internal class CsvUtil
+    public class CsvUtil
     {
 
         /// <summary>

@@ -505,6 +505,7 @@ private string lastProtocol = "";
                         // handler is attached, so stale bytes are never read as the first reply.
                         serialPort.DiscardInBuffer();         // 清空系统底层缓冲区
                         serialPort.DiscardOutBuffer();
+                        serialPort.DataReceived -= ComDataReceived;
                         serialPort.DataReceived += ComDataReceived;
                         return cacheSerialPorts;
                     }

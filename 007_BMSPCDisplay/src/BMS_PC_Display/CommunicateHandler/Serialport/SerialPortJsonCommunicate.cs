@@ -5,7 +5,6 @@ using System.Timers;
 using System.Linq;
 using BMS_PC_Display;
 using CommonTools;
-using BMS_PC_Display.Constant;
 using Tools.Command;
 using BMS_PC_Display.Utils;
 using BMS_PC_Display.Core;
@@ -396,6 +395,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                     try
                     {
                         device.Open();
+                        device.DataReceived -= ComDataReceived;
                         device.DataReceived += ComDataReceived;
                         return cacheSerialPorts;
                     }
@@ -427,6 +427,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                     try
                     {
                         device.Open();
+                        device.DataReceived -= ComDataReceived;
                         device.DataReceived += ComDataReceived;
                         dictionary.Add(device.PortName, device);
                     }
@@ -509,9 +510,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
 
         public void closeSerialPort()
         {
-            // Does nothing unless mIsStartSerialPort is set, and OpenDevice sets
-            // _IsStartSerialPort instead.
-            if (!mIsStartSerialPort)
+            if (!_IsStartSerialPort)
                 return;
             foreach (KeyValuePair<string, Chrysanthemum2> keyValuePair in this._Chrysanthemum2Dict)
             {
@@ -541,7 +540,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                 _IsSerialPortClosing = false;
             }
 
-            mIsStartSerialPort = false;
+            _IsStartSerialPort = false;
         }
 
         public override void StopPriorityCommand()

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# build.sh        builds the solution into out/
+# build.sh test   builds, then runs the tests (under Mono, in a virtual display)
+# build.sh start  builds if needed, then starts the program from out/
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+case "${1:-build}" in
+  build) dotnet build BMS_PC_Display.slnx ;;
+  test)  dotnet build BMS_PC_Display.slnx && xvfb-run -a dotnet test tests/BMS.Tests/BMS.Tests.csproj --no-build ;;
+  start)
+    [ -f out/BMS_PC_Display.exe ] || dotnet build BMS_PC_Display.slnx
+    cd out
+    if [ -n "${DISPLAY:-}" ]; then exec mono BMS_PC_Display.exe; else exec xvfb-run -a mono BMS_PC_Display.exe; fi ;;
+  *) echo "usage: build.sh [build|test|start]" >&2; exit 2 ;;
+esac

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Threading;
+using Tools.Command;
+using Tools.Command.Cmd2;
+using Xunit;
+
+namespace BMS.Tests
+{
+    public class CommandQueueTests
+    {
+        private static Chrysanthemum2 StartQueue(List<object> sent)
+        {
+            var queue = new Chrysanthemum2(200);
+            queue.Execute = cmd => { lock (sent) sent.Add(cmd.SendCommand); };
+            return queue;
+        }
+
+        [Fact]
+        public void HigherPriorityIsSentFirstAndAcceptedReplyCompletes()
+        {
+            var sent = new List<object>();
+            var queue = StartQueue(sent);
+            var done = new ManualResetEventSlim();
+            object completedWith = null;
+            queue.Start();
+            queue.EnqueueCommand(new PriorityCommand("low", 1, "low", r => "ok-low".Equals(r), null, null));
+            queue.EnqueueCommand(new PriorityCommand("high", 9, "high", r => "ok-high".Equals(r),
+                (cmd, reply) => { completedWith = reply; done.Set(); }, null));
+            SpinWait.SpinUntil(() => { lock (sent) return sent.Count > 0; }, 3000);
+            Assert.Equal("high", sent[0]);
+            Assert.False(queue.HandleData("something else"));
+            Assert.True(queue.HandleData("ok-high"));
+            Assert.True(done.Wait(3000));
+            Assert.Equal("ok-high", completedWith);
+            queue.Stop();
+        }
+    }
+}
