@@ -6,6 +6,7 @@ using BMS_PC_Display.Core;
 using BMS_PC_Display.Widgets;
 using CommonTools;
 using Newtonsoft.Json;
+using CommonTools.COMMON;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -505,8 +506,7 @@ private string lastProtocol = "";
                         // handler is attached, so stale bytes are never read as the first reply.
                         serialPort.DiscardInBuffer();         // 清空系统底层缓冲区
                         serialPort.DiscardOutBuffer();
-                        serialPort.DataReceived -= ComDataReceived;
-                        serialPort.DataReceived += ComDataReceived;
+                        SerialPortReceivePump.Attach(serialPort, ComDataReceived);
                         return cacheSerialPorts;
                     }
                     catch (Exception e)

@@ -1,3 +1,4 @@
+using CommonTools.COMMON;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
@@ -395,8 +396,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                     try
                     {
                         device.Open();
-                        device.DataReceived -= ComDataReceived;
-                        device.DataReceived += ComDataReceived;
+                        SerialPortReceivePump.Attach(device, ComDataReceived);
                         return cacheSerialPorts;
                     }
                     catch (Exception exception)
@@ -427,8 +427,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                     try
                     {
                         device.Open();
-                        device.DataReceived -= ComDataReceived;
-                        device.DataReceived += ComDataReceived;
+                        SerialPortReceivePump.Attach(device, ComDataReceived);
                         dictionary.Add(device.PortName, device);
                     }
                     catch (Exception exception)
