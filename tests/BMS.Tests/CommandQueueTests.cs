@@ -34,5 +34,34 @@ namespace BMS.Tests
             Assert.Equal("ok-high", completedWith);
             queue.Stop();
         }
+
+        [Fact]
+        public void UnansweredCommandIsRetriedThenFails()
+        {
+            var sent = new List<object>();
+            var queue = StartQueue(sent);
+            var failed = new ManualResetEventSlim();
+            queue.Start();
+            queue.EnqueueCommand(new PriorityCommand("read", 1, "read", r => false, null, cmd => failed.Set(), 3, 100));
+            Assert.True(failed.Wait(5000));
+            Assert.Equal(3, sent.Count);
+            queue.Stop();
+        }
+
+        [Fact]
+        public void SetRespReplyFailsTheCommandWithItsCode()
+        {
+            var sent = new List<object>();
+            var queue = StartQueue(sent);
+            var failed = new ManualResetEventSlim();
+            object failure = null;
+            queue.Start();
+            queue.EnqueueCommand(new PriorityCommand("write", 1, "write", r => true, null, cmd => { failure = cmd; failed.Set(); }));
+            SpinWait.SpinUntil(() => { lock (sent) return sent.Count > 0; }, 3000);
+            Assert.True(queue.HandleData(new Dictionary<string, string> { { "protocol", "SET_RESP" }, { "CODE", "7" } }));
+            Assert.True(failed.Wait(3000));
+            Assert.Equal("SET_RESP_7", failure);
+            queue.Stop();
+        }
     }
 }
