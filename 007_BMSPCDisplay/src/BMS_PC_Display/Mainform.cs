@@ -809,7 +809,15 @@ namespace BMS_PC_Display
             //循环所有的插件
             foreach (IPlugin plugin in PluginLoader.getWholePluginList())
             {
-                plugin.ChangeLanguage(lang);
+                // 未加载的插件窗体还没有窗口句柄, 其界面更新会抛异常: 记录后继续下一个插件
+                try
+                {
+                    plugin.ChangeLanguage(lang);
+                }
+                catch (Exception e)
+                {
+                    Log.Error(TAG, $"插件语言切换失败: {plugin.ModuleName} , 原因: {e.Message}");
+                }
             }
         }
 
