@@ -11,8 +11,8 @@
 #     answered from a plain register memory per pack address: [addr][func]{blocks}[crc].
 # Initial data: bms_device.json beside this file (--data to use another one).
 # Extensions: every stubs/device_*.py is imported at start; its register(api) gets this module and
-# may fill JSON_HANDLERS, BLOCK_HANDLERS, FRAME_HANDLERS and ROLES (see below).
-"""usage: bms_device.py [--data FILE] --port /dev/ttyUSB0 [--role NAME] [--port ... [--role NAME]]"""
+# may fill JSON_HANDLERS, BLOCK_HANDLERS, FRAME_HANDLERS, ROLES and SERVICES (see below).
+"""usage: bms_device.py [--data FILE] --port /dev/ttyUSB0 [--role NAME] [--port ... [--role NAME]] [--can SOCKET]"""
 import argparse, copy, glob, importlib.util, json, os, select, signal, struct, sys, time, tty
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -39,6 +39,8 @@ FRAME_HANDLERS = []
 # role -> f(port, data) -> reply bytes | None; gets every byte a port started with --role NAME receives.
 # A role without an entry here is served as a BMS (JSON_HANDLERS may still key on (role, protocol)).
 ROLES = {}
+# f(args, ports) -> None; started once the ports are up (device_can.py serves --can there)
+SERVICES = []
 
 
 def crc16(data):
@@ -305,6 +307,7 @@ def main():
     ap.add_argument("--data", default=os.path.join(HERE, "bms_device.json"), metavar="FILE", help="initial data (JSON)")
     ap.add_argument("--port", action=PortArg, dest="ports", default=[], metavar="PATH", help="link name for one pty, e.g. /dev/ttyUSB0")
     ap.add_argument("--role", action=PortArg, dest="ports", metavar="NAME", help="role of the preceding --port (default bms)")
+    ap.add_argument("--can", metavar="SOCKET", help="also answer the CAN adapter stand-ins on this unix socket, from the first --port's memory (device_can.py)")
     args = ap.parse_args()
     if not args.ports:
         ap.error("give at least one --port")
@@ -321,6 +324,8 @@ def main():
         for link, role in args.ports:  # a role without a ROLES entry uses the built-in parsing
             ports.append(Port(link, role, data))
             print("port", link, "->", ports[-1].tty, "role", role, flush=True)
+        for start in SERVICES:
+            start(args, ports)
         print("ready", flush=True)
         by_fd = {p.master: p for p in ports}
         while True:

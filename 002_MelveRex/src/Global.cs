@@ -1,7 +1,7 @@
 using MelveRex.Controllers;
 using System.Collections.Generic;
 
-namespace MelveRex
+namespace MelveRex.Controllers
 {
     class Global
     {
@@ -43,5 +43,32 @@ namespace MelveRex
         public static List<byte> EnergyStorageAddressList;
 
         public static PluginController PluginController = null;
+    }
+
+    /// <summary>
+    /// 产品类型 (取值同 Global.PRODUCT_TYPE_*)
+    /// </summary>
+    static class ProductType
+    {
+        public const int UserProduct = Global.PRODUCT_TYPE_EXCHANGE_BATTERY;
+        public const int StorageProduct = Global.PRODUCT_TYPE_ENERGY_STORAGE;
+    }
+
+    /// <summary>
+    /// 数据通信方式 (取值同 Global.COMMUNICATION_METHOD_*)
+    /// </summary>
+    static class CommunicationMethod
+    {
+        public const int RS485_232 = Global.COMMUNICATION_METHOD_485;
+        public const int CAN = Global.COMMUNICATION_METHOD_CAN;
+    }
+
+    /// <summary>
+    /// 主程序产品类型 (与 IHostForm.GetProductType() 比较)
+    /// </summary>
+    static class EProductType
+    {
+        public const int Obdatia = Global.PRODUCT_TYPE_EXCHANGE_BATTERY;
+        public const int Brivador = Global.PRODUCT_TYPE_ENERGY_STORAGE;
     }
 }

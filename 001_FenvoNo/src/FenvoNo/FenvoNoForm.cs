@@ -175,7 +175,7 @@ namespace FenvoNo
                             CustomMessageBox.Show(
                                 mPluginController._Translation["messagebox_save_history_success"],
                                 mPluginController._Translation["messagebox_notice"],
-                                mPluginController._Translation["OK"],
+                                mPluginController._Translation["ok"],
                                 MessageBoxIcon.Exclamation);
                         }
                         catch (Exception excep)
@@ -185,7 +185,7 @@ namespace FenvoNo
                                 CustomMessageBox.Show(
                                 mPluginController._Translation["messagebox_save_history_fail"],
                                 mPluginController._Translation["messagebox_notice"],
-                                mPluginController._Translation["OK"],
+                                mPluginController._Translation["ok"],
                                 MessageBoxIcon.Error);
                             });
                         }

@@ -31,7 +31,7 @@ namespace MelveRex.Controllers
 		private const string TAG = "MelveRex-PluginController";
 
 		public static readonly string SystemSettingSavePath =
-			COMMON.AppDataDirectory.GetWritableConfigPath("configuration\\System_Setting.xml");
+			CommonTools.COMMON.AppDataDirectory.GetWritableConfigPath("configuration\\System_Setting.xml");
 
 		// 实时监控Action
 		private const string REALTIME_ACTION = "com.realtime.brivador";
@@ -293,7 +293,7 @@ namespace MelveRex.Controllers
 				if (isMatchSerialPort == false)
 				{
 					// 正常监控情况，直接断开串口
-					var isStartMonitoring = StartMonitoring();
+					var isStartMonitoring = StartMonitoring(false);
 					mForm.UpdateSendDataState(isStartMonitoring);
 					mHostForm.stopSerialPort();
 					// The stored name is cleared so a later removal event does not check this port
@@ -1132,10 +1132,10 @@ namespace MelveRex.Controllers
 			}
 
 			mIsMonitoring = !mIsMonitoring;
-			Log.Debug(TAG, $"发送监控状态改变的广播: {true}");
+			Log.Debug(TAG, $"发送监控状态改变的广播: {mIsMonitoring}");
 			// 发送给交互操作界面, 收到广播后会停止启动监控
 			Intent intent = new Intent(START_MONITORING_ACTION);
-			intent.putExtra("state", true);
+			intent.putExtra("state", mIsMonitoring);
 			mHostForm.sendBroadcast(intent);
 			return mIsMonitoring;
 		}

@@ -1,6 +1,4 @@
-using BMS_PC_Display.Systems;
 using MelveRex.Bean;
-using MelveRex.Common;
 using MelveRex.Controllers;
 using MelveRex.Handler;
 using MelveRex.Utils;
@@ -11,7 +9,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using CommonTools;
 using Tools.Dealer.NormalDeal;
-using Tools.eSerialPort;
 using Tools.tools;
 
 namespace MelveRex.DataDealer

@@ -1,5 +1,4 @@
 using BMS_PC_Display;
-using BMS_PC_Display.Systems;
 using MelveRex.Controllers;
 using MelveRex.Views;
 using MelveRex.ViewModel;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using CommonTools;
 using Tools.Dealer.NormalDeal;
-using Tools.eSerialPort;
 using Tools.tools;
 
 namespace MelveRex.DataDealer
@@ -26,12 +24,9 @@ namespace MelveRex.DataDealer
         private const string PROTOCOL_VALUE = "P_GPS_INFO";
 
 
-        /// <summary>
-        /// This form type differs from the one the other dealers use.
-        /// </summary>
-        private RealTimeMonitoringForm mForm;
+        private ObdatiaRealTimeMonitoringForm mForm;
 
-        public GpsInfoDealer(RealTimeMonitoringForm form)
+        public GpsInfoDealer(ObdatiaRealTimeMonitoringForm form)
         {
             mForm = form;
         }

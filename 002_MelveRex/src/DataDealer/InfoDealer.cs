@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using BMS_PC_Display.Systems;
 using MelveRex.Views;
 using System.Runtime.CompilerServices;
 using Tools.Dealer.NormalDeal;
-using Tools.eSerialPort;
 using Tools.tools;
 
 namespace MelveRex.DataDealer

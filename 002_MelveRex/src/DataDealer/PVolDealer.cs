@@ -1,11 +1,9 @@
 using MelveRex.Bean;
-using MelveRex.Common;
 using MelveRex.Utils;
 using System;
 using System.Collections.Generic;
 using CommonTools;
 using Tools.Dealer.NormalDeal;
-using Tools.eSerialPort;
 using Tools.tools;
 
 namespace MelveRex.DataDealer

@@ -2,7 +2,7 @@ using System;
 
 namespace MelveRex.Utils
 {
-    public class NumberUtil
+    public static class NumberUtil
     {
         /// <summary>
         /// Returns whether int.Parse accepts the text. Null, empty, non-numeric and out-of-range
@@ -38,7 +38,7 @@ namespace MelveRex.Utils
         /// Returns defaultResult on any parse failure. Callers pass a sentinel value here to tell
         /// "missing" apart from a real 0.
         /// </summary>
-        public static int ParseSafe(string data, int defaultResult = 0)
+        public static int ParseSafe(this string data, int defaultResult = 0)
         {
             try
             {

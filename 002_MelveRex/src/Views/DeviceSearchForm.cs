@@ -2,6 +2,7 @@ using BMS_PC_Display.CommunicateHandler.Can;
 using BMS_PC_Display.Core;
 using CommonTools;
 using CommonTools.Utils;
+using MelveRex.Controllers;
 using MelveRex.Utils;
 using System;
 using System.Collections.Generic;

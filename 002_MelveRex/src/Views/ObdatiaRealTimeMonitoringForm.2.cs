@@ -972,6 +972,14 @@ namespace MelveRex.Views
         }
 
         /// <summary>
+        /// 更新GPS信息 (界面没有GPS显示控件, 只记录日志)
+        /// </summary>
+        public void UpdateGpsInfo(Dictionary<string, string> data)
+        {
+            Log.Debug(TAG, "更新GPS信息: " + string.Join(", ", data));
+        }
+
+        /// <summary>
         /// 更新循环次数
         /// </summary>
         /// <param name="data"></param>

@@ -234,7 +234,7 @@ namespace MelveRex.Views
             BtnPack14 = new System.Windows.Forms.RadioButton();
             BtnPackAuto = new System.Windows.Forms.Button();
             LabBmsTime = new System.Windows.Forms.Label();
-            PbLoadProgress = new MelveRex.Widgets.ProgressBarEx();
+            PbLoadProgress = new FenvoNo.Widgets.ProgressBarEx();
             groupBox1.SuspendLayout();
             groupBox2.SuspendLayout();
             groupBoxOutput.SuspendLayout();
@@ -2104,6 +2104,7 @@ namespace MelveRex.Views
             groupBox5.Controls.Add(label65);
             groupBox5.Controls.Add(CbSerialPort);
             groupBox5.Controls.Add(LabPortName);
+            groupBox5.Controls.Add(GbEnergyStorageChangeAddress);
             groupBox5.Location = new System.Drawing.Point(1410, 14);
             groupBox5.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
             groupBox5.Name = "groupBox5";
@@ -2236,7 +2237,7 @@ namespace MelveRex.Views
             GbEnergyStorageChangeAddress.Controls.Add(CbChangeAddress);
             GbEnergyStorageChangeAddress.Location = new System.Drawing.Point(6, 11);
             GbEnergyStorageChangeAddress.Name = "GbEnergyStorageChangeAddress";
-            GbEnergyStorageChangeAddress.Size = new System.Drawing.Size(82, 75);
+            GbEnergyStorageChangeAddress.Size = new System.Drawing.Size(110, 145);
             GbEnergyStorageChangeAddress.TabIndex = 96;
             GbEnergyStorageChangeAddress.TabStop = false;
             GbEnergyStorageChangeAddress.Tag = "gb_change_address";
@@ -2244,9 +2245,9 @@ namespace MelveRex.Views
             // 
             // BtnChangeAddress
             // 
-            BtnChangeAddress.Location = new System.Drawing.Point(6, 43);
+            BtnChangeAddress.Location = new System.Drawing.Point(6, 90);
             BtnChangeAddress.Name = "BtnChangeAddress";
-            BtnChangeAddress.Size = new System.Drawing.Size(68, 28);
+            BtnChangeAddress.Size = new System.Drawing.Size(98, 44);
             BtnChangeAddress.TabIndex = 99;
             BtnChangeAddress.Tag = "btn_change_address";
             BtnChangeAddress.Text = "确定";
@@ -2256,9 +2257,9 @@ namespace MelveRex.Views
             // CbChangeAddress
             // 
             CbChangeAddress.FormattingEnabled = true;
-            CbChangeAddress.Location = new System.Drawing.Point(6, 20);
+            CbChangeAddress.Location = new System.Drawing.Point(6, 40);
             CbChangeAddress.Name = "CbChangeAddress";
-            CbChangeAddress.Size = new System.Drawing.Size(68, 29);
+            CbChangeAddress.Size = new System.Drawing.Size(98, 29);
             CbChangeAddress.TabIndex = 98;
             // 
             // groupBox6
@@ -2525,7 +2526,7 @@ namespace MelveRex.Views
             groupBox9.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
             groupBox9.Name = "groupBox9";
             groupBox9.Padding = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            groupBox9.Size = new System.Drawing.Size(728, 187);
+            groupBox9.Size = new System.Drawing.Size(728, 147);
             groupBox9.TabIndex = 94;
             groupBox9.TabStop = false;
             groupBox9.Tag = "groupBox_Protect";
@@ -2542,7 +2543,7 @@ namespace MelveRex.Views
             TbProtectNotice.Name = "TbProtectNotice";
             TbProtectNotice.ReadOnly = true;
             TbProtectNotice.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.None;
-            TbProtectNotice.Size = new System.Drawing.Size(701, 137);
+            TbProtectNotice.Size = new System.Drawing.Size(701, 97);
             TbProtectNotice.TabIndex = 0;
             TbProtectNotice.TabStop = false;
             TbProtectNotice.Text = "";
@@ -2555,11 +2556,17 @@ namespace MelveRex.Views
             groupBox10.Controls.Add(label82);
             groupBox10.Controls.Add(BtnSleep);
             groupBox10.Controls.Add(label81);
-            groupBox10.Location = new System.Drawing.Point(1410, 944);
+            groupBox10.Controls.Add(label79);
+            groupBox10.Controls.Add(BtnConnectChargeMos);
+            groupBox10.Controls.Add(BtnDisconnectChargeMos);
+            groupBox10.Controls.Add(label80);
+            groupBox10.Controls.Add(BtnConnectDischargeMos);
+            groupBox10.Controls.Add(BtnDisconnectDischargeMos);
+            groupBox10.Location = new System.Drawing.Point(1410, 904);
             groupBox10.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
             groupBox10.Name = "groupBox10";
             groupBox10.Padding = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            groupBox10.Size = new System.Drawing.Size(728, 136);
+            groupBox10.Size = new System.Drawing.Size(728, 176);
             groupBox10.TabIndex = 95;
             groupBox10.TabStop = false;
             // 
@@ -2638,9 +2645,9 @@ namespace MelveRex.Views
             // 
             // BtnDisconnectDischargeMos
             // 
-            BtnDisconnectDischargeMos.Location = new System.Drawing.Point(343, 13);
+            BtnDisconnectDischargeMos.Location = new System.Drawing.Point(620, 126);
             BtnDisconnectDischargeMos.Name = "BtnDisconnectDischargeMos";
-            BtnDisconnectDischargeMos.Size = new System.Drawing.Size(52, 23);
+            BtnDisconnectDischargeMos.Size = new System.Drawing.Size(100, 40);
             BtnDisconnectDischargeMos.TabIndex = 63;
             BtnDisconnectDischargeMos.Tag = "button_discharge_mos_close";
             BtnDisconnectDischargeMos.Text = "断开";
@@ -2649,9 +2656,9 @@ namespace MelveRex.Views
             // 
             // BtnConnectDischargeMos
             // 
-            BtnConnectDischargeMos.Location = new System.Drawing.Point(279, 13);
+            BtnConnectDischargeMos.Location = new System.Drawing.Point(507, 126);
             BtnConnectDischargeMos.Name = "BtnConnectDischargeMos";
-            BtnConnectDischargeMos.Size = new System.Drawing.Size(52, 23);
+            BtnConnectDischargeMos.Size = new System.Drawing.Size(100, 40);
             BtnConnectDischargeMos.TabIndex = 62;
             BtnConnectDischargeMos.Tag = "button_discharge_mos_open";
             BtnConnectDischargeMos.Text = "闭合";
@@ -2661,18 +2668,18 @@ namespace MelveRex.Views
             // label80
             // 
             label80.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
-            label80.Location = new System.Drawing.Point(226, 18);
+            label80.Location = new System.Drawing.Point(379, 135);
             label80.Name = "label80";
-            label80.Size = new System.Drawing.Size(47, 12);
+            label80.Size = new System.Drawing.Size(116, 21);
             label80.TabIndex = 61;
             label80.Tag = "label_dschg_mos";
             label80.Text = "放电MOS";
             // 
             // BtnDisconnectChargeMos
             // 
-            BtnDisconnectChargeMos.Location = new System.Drawing.Point(154, 15);
+            BtnDisconnectChargeMos.Location = new System.Drawing.Point(620, 75);
             BtnDisconnectChargeMos.Name = "BtnDisconnectChargeMos";
-            BtnDisconnectChargeMos.Size = new System.Drawing.Size(52, 23);
+            BtnDisconnectChargeMos.Size = new System.Drawing.Size(100, 40);
             BtnDisconnectChargeMos.TabIndex = 60;
             BtnDisconnectChargeMos.Tag = "button_charge_mos_close";
             BtnDisconnectChargeMos.Text = "断开";
@@ -2681,9 +2688,9 @@ namespace MelveRex.Views
             // 
             // BtnConnectChargeMos
             // 
-            BtnConnectChargeMos.Location = new System.Drawing.Point(90, 15);
+            BtnConnectChargeMos.Location = new System.Drawing.Point(507, 75);
             BtnConnectChargeMos.Name = "BtnConnectChargeMos";
-            BtnConnectChargeMos.Size = new System.Drawing.Size(52, 23);
+            BtnConnectChargeMos.Size = new System.Drawing.Size(100, 40);
             BtnConnectChargeMos.TabIndex = 59;
             BtnConnectChargeMos.Tag = "button_charge_mos_open";
             BtnConnectChargeMos.Text = "闭合";
@@ -2693,9 +2700,9 @@ namespace MelveRex.Views
             // label79
             // 
             label79.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
-            label79.Location = new System.Drawing.Point(6, 20);
+            label79.Location = new System.Drawing.Point(379, 84);
             label79.Name = "label79";
-            label79.Size = new System.Drawing.Size(83, 12);
+            label79.Size = new System.Drawing.Size(116, 21);
             label79.TabIndex = 58;
             label79.Tag = "label_chg_mos";
             label79.Text = "充电MOS";

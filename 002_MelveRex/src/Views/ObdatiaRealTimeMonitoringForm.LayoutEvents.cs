@@ -1,16 +1,12 @@
 using CommonTools.Utils;
-using Brivador.Protocols;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using MelveRex.Controller;
 using MelveRex.Controllers;
-using Protocol;
 using CommonTools;
 using BMS_PC_Display.Core;
-using Protocol.Models;
 using System.IO.Ports;
 using System.Timers;
 

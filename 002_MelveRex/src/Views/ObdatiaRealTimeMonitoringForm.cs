@@ -249,7 +249,7 @@ namespace MelveRex.Views
         private System.Windows.Forms.Label label82;
         private System.Windows.Forms.Button BtnSleep;
         private System.Windows.Forms.Label label81;
-        private MelveRex.Widgets.ProgressBarEx PbLoadProgress;
+        private FenvoNo.Widgets.ProgressBarEx PbLoadProgress;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button BtnClearFault;
         private System.Windows.Forms.Label LabCanName;

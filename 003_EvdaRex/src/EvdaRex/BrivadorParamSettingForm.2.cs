@@ -1,9 +1,5 @@
 using BMS_PC_Display.Core;
-using BMS_PC_Display.DataModel;
-using BMS_PC_Display.Entry.core;
-using BMS_Pc_Display_Tool.Entry.core;
 using CommonTools;
-using CommonTools.Extension;
 using EvdaRex.Bean;
 using EvdaRex.Controller;
 using EvdaRex.Handler;

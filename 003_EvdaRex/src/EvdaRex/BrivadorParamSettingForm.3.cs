@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BMS_PC_Display.Core;
-using Tools.LOG;
 
 namespace EvdaRex
 {

@@ -1,12 +1,9 @@
 using BMS_PC_Display.Core;
 using EvdaRex.Bean;
-using EvdaRex.Const;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static BMS_PC_Display.Core.ProductForm;
-using static Tools.MyTools;
  
 namespace EvdaRex
  

@@ -4,8 +4,6 @@ using EvdaRex.DataDealer;
 using EvdaRex.Utils;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Tools.Active;
-using Tools.Icd;
 
 namespace EvdaRex
 {

@@ -4,17 +4,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using BMS_PC_Display.Core;
-using BMS_PC_Display.Util;
 using EvdaRex.Controller;
-using EvdaRex.DataSource;
-using EvdaRex.Memory;
 using Tools;
-using Tools.CommunicationManagement.CANReceivedEvent;
-using Tools.CommunicationManagement.CommunicationEvent;
-using Tools.CommunicationManagement.ReceivedEvent;
-using Tools.CommunicationManagement.SendingQueue;
-using Tools.Utils;
-using Tools.XmlReadWrite;
 
 namespace EvdaRex
 {

@@ -1,5 +1,4 @@
 using BMS_PC_Display.Core;
-using BMS_PC_Display.Tools;
 using BMS_PC_Display.Widgets;
 using CommonTools;
 using CommonTools.Utils;

@@ -1,16 +1,7 @@
-using BMS_PC_Display.COMMON;
 using BMS_PC_Display.Core;
-using BMS_PC_Display.Socket.Model.Common;
-using BMS_PC_Display.Socket.Model.Response;
 using CommonTools.COMMON;
-using CommonTools.Enums;
-using CommonTools.Models;
 using PelmeNex.Controllers;
 using PelmeNex.KeyPressHandler;
-using PelmeNex.Models;
-using PelmeNex.Modules;
-using PelmeNex.Plugins;
-using PelmeNex.Tools;
 using Stateless;
 using System;
 using System.ComponentModel;
@@ -441,10 +432,10 @@ namespace PelmeNex
         private void InitStandardValueViews()
         {
             // Without a settings file the form keeps its designer defaults: no reference values,
-            // mode, limits or port settings are loaded, and Global.IsFactoryMode and ChangeMode
-            // are not touched here.
+            // mode, limits or port settings are loaded; the controls are set for the current mode.
             if (!_iniFile.ExistINIFile())
             {
+                ChangeMode(Global.IsFactoryMode);
                 return;
             }
             // GetIniVoltages must return at least VOLTAGE_STRINGS_COUNT entries, because the loop

@@ -482,7 +482,8 @@ namespace FenvoNo.Controller
             {
                 return;
             }
-            // Even values of curDownloadType fetch runtime records and odd values fetch warnings.
+            // Even values of curDownloadType fetch runtime records and odd values (or an even value
+            // once the runtime list is exhausted) fetch warnings.
             // The counter advances only when the other list still has records left, so once one
             // list is exhausted the other is read on every turn.
             int type = curDownloadType % 2;
@@ -500,7 +501,7 @@ namespace FenvoNo.Controller
             {
                 GetRuntimeHistory(5);
             }
-            else if (type == 1 && DeviceInfo.GetInstance().CurDownloadWarnHistoryIndex > 0)
+            else if (DeviceInfo.GetInstance().CurDownloadWarnHistoryIndex > 0)
             {
                 GetWarnHistory(5);
             }

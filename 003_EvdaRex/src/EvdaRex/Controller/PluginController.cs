@@ -1,5 +1,4 @@
 using BMS_PC_Display.Core;
-using BMS_PC_Display.UI;
 using BMS_PC_Display.Utils;
 using BMS_PC_Display.Widgets;
 using CommonTools;
@@ -381,10 +380,12 @@ namespace EvdaRex.Controller
             iniSysCfg.addDictionary("BMS_M_BN");
             mForm.UpdateBmsManufacturerView(iniSysCfg.getDictionary());
 
-            // SOC is read from the P_SOC section. SaveAllConfig2FileInWorkerThread does not write
-            // that section.
+            // SOC is read from the P_SOC section.
             IniResult iniSOC = new IniResult(iniFile, PROTOCOL_VALUE_P_SOC);
             iniSOC.addDictionary("P_SOC_CUT_OFF");
+            iniSOC.addDictionary("P_SOC_DIS_REC");
+            iniSOC.addDictionary("P_SOC_C_B");
+            iniSOC.addDictionary("P_SOC_C_REC");
             //一级参数界面 SOC常规
             mForm.UpdateSocNormalView(iniSOC.getDictionary());
         }
@@ -438,6 +439,8 @@ namespace EvdaRex.Controller
 
             Dictionary<string, string> sysCfgTemp = mForm.ConstructSysCfg();
             SaveIniDictionary(iniFile, PROTOCOL_VALUE_P_SYS_CFG, sysCfgTemp);
+
+            SaveIniDictionary(iniFile, PROTOCOL_VALUE_P_SOC, mForm.ConstructSocData());
 
             // The success box is shown from the worker thread and needs save_success, notice and
             // ok in the translation table.
@@ -911,8 +914,8 @@ namespace EvdaRex.Controller
                                                     {
                                                         ResultList.Add(false);
                                                         string code = cmd as string;
-                                                        // 遇到设备返回的错误码时，停止批量写入
-                                                        if (!hasError && !string.IsNullOrEmpty(code) && code.StartsWith("SET_RESP_"))
+                                                        // 设备返回错误码或超时失败时，停止批量写入
+                                                        if (!hasError)
                                                         {
                                                             hasError = true;
                                                             errorCode = code;
@@ -965,7 +968,7 @@ namespace EvdaRex.Controller
                                                                         {
                                                                             ResultList.Add(false);
                                                                             string code = cmd as string;
-                                                                            if (!hasError && !string.IsNullOrEmpty(code) && code.StartsWith("SET_RESP_"))
+                                                                            if (!hasError)
                                                                             {
                                                                                 hasError = true;
                                                                                 errorCode = code;
@@ -1017,7 +1020,7 @@ namespace EvdaRex.Controller
                                                                 {
                                                                     ResultList.Add(false);
                                                                     string code = cmd as string;
-                                                                    if (!hasError && !string.IsNullOrEmpty(code) && code.StartsWith("SET_RESP_"))
+                                                                    if (!hasError)
                                                                     {
                                                                         hasError = true;
                                                                         errorCode = code;
@@ -1119,8 +1122,7 @@ namespace EvdaRex.Controller
                     return;
                 }
 
-                // This point is reached unless a SET_RESP_ code was returned. Failures with other
-                // codes still end here with the success message.
+                // This point is reached only when every batch was answered.
                 CommonTools.Log.Debug(TAG, "批量写入参数成功");
                 mForm.MessageBoxShow(true);
                 mForm.UpdateBtnWriteBatchEnabled(true);
@@ -1178,7 +1180,7 @@ namespace EvdaRex.Controller
                                                                     ResultList.Add(false);
 
                                                                     string code = cmd as string;
-                                                                    if (!hasError && !string.IsNullOrEmpty(code) && code.StartsWith("SET_RESP_"))
+                                                                    if (!hasError)
                                                                     {
                                                                         hasError = true;
                                                                         errorCode = code;
@@ -1237,7 +1239,7 @@ namespace EvdaRex.Controller
                                                                 {
                                                                     ResultList.Add(false);
                                                                     string code = cmd as string;
-                                                                    if (!hasError && !string.IsNullOrEmpty(code) && code.StartsWith("SET_RESP_"))
+                                                                    if (!hasError)
                                                                     {
                                                                         hasError = true;
                                                                         errorCode = code;

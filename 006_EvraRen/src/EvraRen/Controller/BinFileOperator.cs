@@ -141,11 +141,13 @@ namespace EvraRen.Controller
                 string targetFileCopyPath = Path.Combine(TargetFileFolder, Path.GetFileName(targetFile));
                 // Any existing file is deleted first because File.Copy without overwrite throws if
                 // the destination exists.
-                if (File.Exists(targetFileCopyPath))
+                // 目标文件就是源文件(如仅计算MD5)时不删除也不复制
+                bool isSourceFile = targetFileCopyPath == targetFile;
+                if (!isSourceFile && File.Exists(targetFileCopyPath))
                 {
                     File.Delete(targetFileCopyPath);
                 }
-                File.Copy(targetFile, targetFileCopyPath);
+                if (!isSourceFile) File.Copy(targetFile, targetFileCopyPath);
                 if (!string.IsNullOrEmpty(md5TextFilePath))
                 {
                     string md5CopyPath = Path.Combine(TargetFileFolder, Path.GetFileName(md5TextFilePath));

@@ -5,7 +5,6 @@ using PelmeNex.Handler;
 using PelmeNex.Utils;
 using Tools;
 using Tools.Command.Cmd2;
-using Tools.Serialnet.Message;
 
 namespace PelmeNex.Controllers {
 

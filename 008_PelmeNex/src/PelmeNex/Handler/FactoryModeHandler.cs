@@ -68,7 +68,6 @@ namespace PelmeNex.Handler
             _sqliteHelper = new SQLiteHelper();
 
             _standardCurSp = new SerialPort();
-            _standardCurSp.DataReceived += new SerialDataReceivedEventHandler(_standardCurSp_DataReceived);
             _StandardCurrentByteList = new List<byte>();
         }
 
@@ -155,6 +154,7 @@ namespace PelmeNex.Handler
             try
             {
                 _standardCurSp.Open();
+                CommonTools.COMMON.SerialPortReceivePump.Attach(_standardCurSp, _standardCurSp_DataReceived);
                 return true;
             } catch (Exception)
             {
@@ -181,7 +181,7 @@ namespace PelmeNex.Handler
             // Standby and ReadStandardVoltages maps Init to ReadStandardVoltages, and
             // ReadStandardVoltages re-enters itself, so a board reboot at any stage begins a fresh
             // run.
-            if(data.Contains(Global.FactoryModeBootIdentifier))
+            if(!string.IsNullOrEmpty(Global.FactoryModeBootIdentifier) && data.Contains(Global.FactoryModeBootIdentifier))
             {
                 // Boot启动
                 _StateMachine.Fire(Trigger.Init);
@@ -696,8 +696,7 @@ namespace PelmeNex.Handler
 
                     );
 
-                    // This overload is called without a port name, unlike the other states.
-                    _pluginController.mHostForm.SendPriorityCommand(command);
+                    _pluginController.mHostForm.SendPriorityCommand(_volTestBoardPortName, command);
                     
                 })
                 .OnExit(() =>
@@ -714,10 +713,9 @@ namespace PelmeNex.Handler
                 {
                     _form.AppendNotice("设置特殊串的校准系数....");
 
-                    // CalibrateIndex selects one special string from 15 upward, or -1 for all of
-                    // them. An out-of-range index or a failed calculation returns an empty
-                    // command, and the run fails.
-                    string command = ConstructAdCcoeffiCommand(_testStringInfo.CalibrateIndex);
+                    // The factory run calibrates every special string (index -1). A failed
+                    // calculation returns an empty command, and the run fails.
+                    string command = ConstructAdCcoeffiCommand(StringInfo.CALIBVOLTAGE_RATION_INDEX_ALL);
 
                     if (String.IsNullOrEmpty(command))
                     {
@@ -762,7 +760,7 @@ namespace PelmeNex.Handler
 
                     );
 
-                    _pluginController.mHostForm.SendPriorityCommand(comandObj);
+                    _pluginController.mHostForm.SendPriorityCommand(_volTestBoardPortName, comandObj);
 
                 })
                 .OnExit(() =>
@@ -1139,6 +1137,7 @@ namespace PelmeNex.Handler
         private CalibrateRecord GetCalibrateRecord()
         {
             CalibrateRecord result = new CalibrateRecord();
+            result.Time = DateTime.Now;
 
             
             int[] standardVoltages = _standardStringInfo.StringVoltages;

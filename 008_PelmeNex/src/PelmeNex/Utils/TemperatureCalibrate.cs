@@ -1,5 +1,3 @@
-using BMS_PC_Display.Controllers.Communication;
-using BMS_PC_Display.Core.CalibrateResendPackage;
 using CommonTools;
 using PelmeNex.Bean;
 using System;

@@ -164,9 +164,9 @@ namespace BMS_PC_Display.CommunicateHandler.Can
                         foreach (KeyValuePair<string, Dictionary<string, string>> item in (Dictionary<string, Dictionary<string, string>>)convertResult)
                         {
                             // Keeps only the entries whose key equals the protocol of the command
-                            // in flight; fields for other protocols that arrive in the same reply
-                            // are discarded.
-                            if (!(lastProtocol != item.Key))
+                            // in flight, plus SET_RESP (the device's error reply, which fails the
+                            // command); fields for other protocols in the same reply are discarded.
+                            if (!(lastProtocol != item.Key) || item.Key == "SET_RESP")
                             {
                                 if (!resultMap.ContainsKey(item.Key))
                                 {

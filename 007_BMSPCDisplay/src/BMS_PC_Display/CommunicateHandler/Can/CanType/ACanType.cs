@@ -147,7 +147,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
                             CommonTools.Log.Debug(GetOperatorName(), "CAN端口名: " + vci_type.Value + " ,devInd: " + devInd);
                             // The entry has the form "<operator>-<type name>$<index>".
                             portNames.Add(GetOperatorName() + CONNECT_SYMBOL + vci_type.Key + "$" + devInd);
-                            CloseDevice(vci_type.Value, CAN_COMMAND_FAIL);
+                            CloseDevice(vci_type.Value, devInd);
                         }
                     }
                 }
@@ -182,9 +182,8 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
                     reNum = Receive(this._DevType, this._DevInd, this._CanInd, pt, reLen, 100);
                     for (int i = 0; i < reNum; i++)
                     {
-                        // The frame offset is computed by casting the pointer through int and
-                        // uint, which assumes the buffer address fits in 32 bits.
-                        VCI_CAN_OBJ obj = (VCI_CAN_OBJ)Marshal.PtrToStructure((IntPtr)((uint)(int)pt + i * Marshal.SizeOf(typeof(VCI_CAN_OBJ))), typeof(VCI_CAN_OBJ));
+                        // The frame offset is added to the whole buffer pointer (64-bit safe).
+                        VCI_CAN_OBJ obj = (VCI_CAN_OBJ)Marshal.PtrToStructure(IntPtr.Add(pt, i * Marshal.SizeOf(typeof(VCI_CAN_OBJ))), typeof(VCI_CAN_OBJ));
                         // DataLen sets how many bytes are copied. The frame is handed on as its ID
                         // plus only its valid payload bytes.
                         var data = new byte[obj.DataLen];

@@ -199,7 +199,6 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                         // reported. A byte of 0x05 gives CM=1, heating=1 and every other listed
                         // flag 0.
                         byte statusFlag = data[0];
-                        int batSt = 0;
                         for(int i = 0; i < 8; ++i)
                         {
                             int v = (statusFlag >> i) & 0x01;
@@ -226,7 +225,6 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                                     break;
                             }
                         }
-                        dic.Add("batSt", batSt.ToString());
                         return dic;
                     }, null, true)
                 .AddItem("均衡状态", ConvertDataType.HexString, 4, "P_SYS_INFO", "bal");
@@ -358,7 +356,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 int value = BitConverter.ToInt16(data, 0);
                 dic.Add("protocol", "historyRecord");
-                dic.Add("record", "record");
+                dic.Add("record", value.ToString());
 
                 return dic;
             }, writeHistoryRecordData).AddItem("记录类型", ConvertDataType.UInt, 1, "historyRecord", "storeType")
