@@ -23,5 +23,5 @@ for _ in $(seq 100); do
 done
 echo "device stand-in ready ($*), log: $log"
 cd out
-export MONO_IOMAP=all LD_PRELOAD="$PWD/libptyshim.so"
+export MONO_IOMAP=all LD_PRELOAD="$PWD/libptyshim.so" LD_LIBRARY_PATH="$PWD${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 if [ -n "${DISPLAY:-}" ]; then mono BMS_PC_Display.exe; else xvfb-run -a mono BMS_PC_Display.exe; fi

@@ -40,8 +40,8 @@ namespace BMS.Tests
 
         public void Dispose()
         {
-            // a version read makes other plugins start 3 s timers on their forms: let them tick before the host closes
-            if (DeviceLog.Contains("P_SYS_INFO")) Until(() => false, 3500, false);
+            // a hardware version read makes another plugin start a 3 s timer on its form: let it tick before the host closes
+            if (!string.IsNullOrEmpty(mHost?.getHardware())) Until(() => false, 3500, false);
             mHost?.stopSerialPort();
             mHost?.Close();
             if (mDevice != null && !mDevice.HasExited) mDevice.Kill();

@@ -12,6 +12,7 @@ using BMS_PC_Display.Core;
 using BMS_PC_Display.Widgets;
 using NPOI.HSSF.UserModel;
 using Xunit;
+using BMS.Tests.Support;
 using static BMS.Tests.HostTests;
 
 namespace BMS.Tests
@@ -20,46 +21,37 @@ namespace BMS.Tests
     public class FenvoNoTests : IDisposable
     {
         private const string PortName = "/dev/ttyUSB30";
-        private static readonly string Root = Path.GetFullPath(Path.Combine(Application.StartupPath, ".."));
-        private readonly StringBuilder mDeviceLog = new StringBuilder();
-        private Process mDevice;
+        private static readonly string PluginConfig = Path.Combine(Application.StartupPath, "plugins", "plugin-config.xml");
+        private DeviceStandIn mDevice;
         private MainForm mHost;
         private Form mView;
 
         public void Dispose()
         {
-            mHost?.stopSerialPort();
             mHost?.Close();
-            if (mDevice != null && !mDevice.HasExited) mDevice.Kill();
-            mDevice?.WaitForExit(3000);
+            mDevice?.Dispose();
+            File.Delete(PluginConfig);
         }
 
-        /// <summary>Device with running/warning record counts; the host with every plugin, on product type 0
-        /// (JSON lines, the host's default without MelveRex) or 1 (binary frames, what MelveRex chooses).</summary>
+        /// <summary>Device with running/warning record counts; the host with FenvoNo as its only plugin, on
+        /// product type 0 (JSON lines, the host's default) or 1 (binary frames, what MelveRex chooses).</summary>
         private void Start(int run, int warn, int productType = 0)
         {
             string data = Path.Combine(Path.GetTempPath(), "fenvono-device.json");
             File.WriteAllText(data, "{\"historyRecord\":{\"num\":" + run + ",\"warnNum\":" + warn + "},"
-                + File.ReadAllText(Path.Combine(Root, "stubs", "bms_device.json")).TrimStart().Substring(1));
-            mDevice = Process.Start(new ProcessStartInfo("python3", "stubs/bms_device.py --data " + data + " --port " + PortName)
-            { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true });
-            var ready = new ManualResetEventSlim();
-            mDevice.OutputDataReceived += (s, e) => { lock (mDeviceLog) mDeviceLog.AppendLine(e.Data); if (e.Data == "ready") ready.Set(); };
-            mDevice.BeginOutputReadLine();
-            Assert.True(ready.Wait(10000));
-
+                + File.ReadAllText(Path.Combine(DeviceStandIn.RepoRoot, "stubs", "bms_device.json")).TrimStart().Substring(1));
+            mDevice = new DeviceStandIn(PortName + " --data " + data);
+            ProgramStart.Prepare();
+            File.Delete(PluginConfig);
+            Global.ProductType = productType;
+            Global.CommunicateMethd = 0;
             mHost = new MainForm();
+            PluginLoader.getWholePluginList().RemoveAll(p => p.ModuleName != "历史记录");
             mHost.Show();
             Application.DoEvents();
-            mHost.SetProductType(productType);
-            mHost.SetCommunicationMethod(0);
+            mView = (Form)((APlugin)PluginLoader.getLoadedPluginList().Single()).ChildNodes[0];
             mHost.setSerialPort(PortName, "115200");
             Toolbar("toolStripButton1"); // 开始
-            IPlugin plugin = PluginLoader.getLoadedPluginList().First(p => p.ModuleName == "历史记录");
-            mView = (Form)((APlugin)plugin).ChildNodes[0];
-            var tabs = Field<TabControl>(mHost, "mTabControl");
-            foreach (TabPage page in tabs.TabPages) { tabs.SelectedTab = page; Application.DoEvents(); } // every view as after a look at each tab
-            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(t => t.Controls.Contains(mView));
             Application.DoEvents();
         }
 
@@ -111,7 +103,7 @@ namespace BMS.Tests
             Until(() => message != null);
             Assert.Equal("设置RTC成功", message);
             long pc = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            lock (mDeviceLog) Assert.Matches("\"RW\": 1, \"time\": (" + (pc - 3) + "|" + (pc - 2) + "|" + (pc - 1) + "|" + pc + ")", mDeviceLog.ToString());
+            Assert.Contains(mDevice.Received(PortName), l => Enumerable.Range(-3, 4).Any(d => l.Contains("\"RW\": 1, \"time\": " + (pc + d) + "}")));
         }
 
         [Fact]
@@ -232,7 +224,7 @@ namespace BMS.Tests
             OnNextDialog(box => Field<Button>(box, "btnOK").PerformClick());
             Click("BtnClearHistory");
             Until(() => Runtime.Count == 0 && Warn.Count == 0 && View<DataGridView>("DgvRuntimeHistory").Rows.Count == 0);
-            lock (mDeviceLog) Assert.Contains("\"record\":65535", mDeviceLog.ToString().Replace(" ", ""));
+            Assert.Contains(mDevice.Received(PortName), l => l.Replace(" ", "").Contains("\"record\":65535"));
             Click("BtnRead");
             Until(() => (int)Info("WarnHistoryNum") == 0 && Idle && Runtime.Count == 0);
         }

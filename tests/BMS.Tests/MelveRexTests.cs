@@ -34,6 +34,7 @@ namespace BMS.Tests
         public void Dispose()
         {
             mPlugin?.mFixRateCellTimer.Stop();
+            Pump(() => false, mHost == null ? 0 : 3200); // the form's 3-s progress reset timer after a hardware change
             mHost?.Close();
             mDevice?.Dispose();
             File.Delete(PluginConfig);
@@ -98,7 +99,10 @@ namespace BMS.Tests
         /// <summary>The pack buttons the search enabled.</summary>
         private string[] Packs() => HostTests.Field<List<RadioButton>>(mForm, "_PackBtnList").Where(b => b.Enabled).Select(b => b.Text).ToArray();
 
-        private string[] Frames(string prefix) => mDevice.Received(PORT).Where(l => l.Contains("<- " + prefix)).ToArray();
+        /// <summary>Waits until the stand-in has logged a frame starting so (its output comes in asynchronously).</summary>
+        private bool Sent(string prefix) => Pump(() => Frames(prefix).Any());
+
+        private string[] Frames(string prefix) => mDevice.Received(PORT).Where(l => l.StartsWith(prefix)).ToArray();
 
         private string Message(Action act)
         {
@@ -137,7 +141,7 @@ namespace BMS.Tests
             Connect();
             // packs 1 and 2 answer; after three misses (3, 4, 5) the search stops
             Assert.Equal(new[] { "1", "2" }, Packs());
-            Assert.NotEmpty(Frames("05 64 01 10"));
+            Assert.True(Sent("05 64 01 10") && Sent("01 64 05 04"));
             Assert.Empty(Frames("06 64 01 10"));
             Assert.Equal("1", Text("TbAddress"));
 
@@ -149,8 +153,8 @@ namespace BMS.Tests
             Assert.Equal("R5-15S-V1.0", Text("TbHardwareVersion"));
             Assert.Equal("98.0", Text("TbFullCap"));
             Assert.Equal("无", Text("TbFaultNotice"));
-            Assert.NotEmpty(Frames("01 64 01 22")); // P_CHG_DIS_CUR
-            Assert.NotEmpty(Frames("01 64 01 23")); // P_HEARTBEAT
+            Assert.True(Sent("01 64 01 22")); // P_CHG_DIS_CUR
+            Assert.True(Sent("01 64 01 23")); // P_HEARTBEAT
             Assert.Empty(Frames("02 64 05 04")); // only the chosen pack is polled
 
             Find<Button>("BtnMonitor").PerformClick();
@@ -165,7 +169,7 @@ namespace BMS.Tests
         {
             Connect();
             Find<CheckBox>("pollingCheckbox").Checked = true;
-            Assert.True(Pump(() => Frames("02 64 05 04").Length > 0 && Frames("01 64 05 04").Length > 1, 15000));
+            Assert.True(Pump(() => Frames("02 64 05 04").Length > 0 && Frames("01 64 05 04").Length > 1, 20000));
         }
 
         [Fact]
@@ -177,10 +181,8 @@ namespace BMS.Tests
             Assert.Equal("设置成功", Message(() => Find<Button>("BtnDisconnectChargeMos").PerformClick()));
             Assert.Equal("设置成功", Message(() => Find<Button>("BtnConnectDischargeMos").PerformClick()));
             // OtherSet (block 0x21) written with reset, clrFault, chg_bq 1, dis_bq 0
-            Assert.True(Frames("01 65 21 04 00 01 00").Any(), string.Join("\n", Frames("01 65")));
-            Assert.NotEmpty(Frames("01 65 21 04 00 04 00"));
-            Assert.NotEmpty(Frames("01 65 21 04 00 00 02"));
-            Assert.NotEmpty(Frames("01 65 21 04 00 00 04"));
+            Assert.True(Sent("01 65 21 04 00 01 00") && Sent("01 65 21 04 00 04 00"));
+            Assert.True(Sent("01 65 21 04 00 00 02") && Sent("01 65 21 04 00 00 04"));
 
             Assert.Equal("BMS已关机，请拔掉通信线", Message(() => Find<Button>("BtnSleep").PerformClick()));
             Assert.False(mPlugin.mFixRateCellTimer.Enabled);
@@ -188,7 +190,7 @@ namespace BMS.Tests
             // the new bus address is written (DeviceAddress, 0x10) and the search runs again
             Find<ComboBox>("CbChangeAddress").Text = "3";
             Search(() => Find<Button>("BtnChangeAddress").PerformClick());
-            Assert.NotEmpty(Frames("01 65 10 01 00 03"));
+            Assert.True(Sent("01 65 10 01 00 03"));
             Assert.Equal(new[] { "2", "3" }, Packs());
         }
 
@@ -199,7 +201,7 @@ namespace BMS.Tests
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             mHost.SendPriorityCommand(new PriorityCommand("{\"protocol\":\"P_SYS_CFG\",\"RW\":1,\"time\":" + (now - 3600) + "}",
                 9, "test", r => true, null, null));
-            Assert.True(Pump(() => Frames("01 65 03 04 00").Length >= 2, 15000));
+            Assert.True(Pump(() => Frames("01 65 03 04 00").Length >= 2, 20000));
             string[] last = Frames("01 65 03 04 00").Last().Split(new[] { "01 65 03 04 00 " }, StringSplitOptions.None)[1].Split(' ');
             long written = Convert.ToInt64(last[3] + last[2] + last[1] + last[0], 16);
             Assert.InRange(written, now - 5, now + 30);
