@@ -5,9 +5,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using BMS.Tests.Support;
 using BMS_PC_Display;
 using BMS_PC_Display.Bean;
 using BMS_PC_Display.Core;
@@ -22,11 +22,9 @@ namespace BMS.Tests
     public class EvraRenTests : IDisposable
     {
         private const string PortName = "/dev/ttyUSB60";
-        private static readonly string Root = Path.GetFullPath(Path.Combine(Application.StartupPath, ".."));
         private readonly string mDir = Path.Combine(Path.GetTempPath(), "evraren-" + Path.GetRandomFileName());
-        private readonly StringBuilder mDeviceLog = new StringBuilder();
         private readonly List<string> mBroadcasts = new List<string>();
-        private Process mDevice;
+        private DeviceStandIn mDevice;
         private MainForm mHost;
         private Form mView;
 
@@ -44,27 +42,21 @@ namespace BMS.Tests
             if (!string.IsNullOrEmpty(mHost?.getHardware())) Until(() => false, 3500, false);
             mHost?.stopSerialPort();
             mHost?.Close();
-            if (mDevice != null && !mDevice.HasExited) mDevice.Kill();
-            mDevice?.WaitForExit(3000);
+            mDevice?.Dispose();
             Directory.Delete(mDir, true);
         }
 
         /// <summary>Device with its "evraren" options and battery SOC; the host on product type 0 (JSON) or 1 (binary), port open or not.</summary>
         private void Start(int productType = 0, bool askBaud = false, string soc = "85.6", bool open = true, int canProtocol = 0)
         {
-            var data = JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "bms_device.json")));
+            var data = JObject.Parse(File.ReadAllText(Path.Combine(DeviceStandIn.RepoRoot, "stubs", "bms_device.json")));
             data["json"]["cellInfo"]["SOC"] = soc;
-            data["blocks"]["ProtocolVersion"] = JArray.Parse("[[\"u8\", " + canProtocol + "]]");
+            if (canProtocol != 0) data["blocks"]["ProtocolVersion"] = JArray.Parse("[[\"u8\", " + canProtocol + "]]");
             data["evraren"] = new JObject { ["image_file"] = Path.Combine(mDir, "image.bin"), ["request_reply"] = askBaud ? "AA" : "DA" };
             File.WriteAllText(Path.Combine(mDir, "device.json"), data.ToString());
             string can = Path.Combine(mDir, "can.sock");
             Environment.SetEnvironmentVariable("BMS_CAN_SOCKET", can);
-            mDevice = Process.Start(new ProcessStartInfo("python3", "-u stubs/bms_device.py --data " + Path.Combine(mDir, "device.json") + " --port " + PortName + " --can " + can)
-            { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true });
-            var ready = new ManualResetEventSlim();
-            mDevice.OutputDataReceived += (s, e) => { lock (mDeviceLog) mDeviceLog.AppendLine(e.Data); if (e.Data == "ready") ready.Set(); };
-            mDevice.BeginOutputReadLine();
-            Assert.True(ready.Wait(10000));
+            mDevice = new DeviceStandIn(PortName + " --data " + Path.Combine(mDir, "device.json") + " --can " + can);
 
             File.Delete(Path.Combine(Application.StartupPath, "plugins", "plugin-config.xml")); // every plugin shown
             mHost = new MainForm();
@@ -102,7 +94,7 @@ namespace BMS.Tests
 
         private T View<T>(string name) => Field<T>(mView, name);
         private string Text(string name) => View<Control>(name).Text;
-        private string DeviceLog { get { lock (mDeviceLog) return mDeviceLog.ToString(); } }
+        private string DeviceLog => string.Join("\n", mDevice.Lines);
 
         private string Firmware(int size, string name = "app.bin")
         {
@@ -321,35 +313,48 @@ namespace BMS.Tests
             foreach (var box in new[] { "CbCombineBootAndApplication", "CbEncrypt", "CbCalcMd5", "CbPack" }) View<CheckBox>(box).Checked = true;
             string explorerLog = Path.Combine(Application.StartupPath, "explorer.log");
             File.Delete(explorerLog);
-            View<Button>("BtnRun").PerformClick();
+            var dialogs = new List<string>(); // an error box ("文件操作失败") is closed and noted instead of blocking
+            var closer = new System.Windows.Forms.Timer { Interval = 100 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { dialogs.Add(f.Text); f.Close(); });
+            closer.Start();
+            try
+            {
+                View<Button>("BtnRun").PerformClick();
+                Assert.Empty(dialogs);
 
-            string zip = Path.Combine(output, "boot_app_crc32_Archive.zip");
-            Until(() => File.Exists(explorerLog));
-            Assert.Contains(zip, File.ReadAllText(explorerLog));
-            string unpacked = Path.Combine(mDir, "unpacked");
-            ZipFile.ExtractToDirectory(zip, unpacked);
-            Assert.Equal(new[] { "boot_app_crc32.bin", "boot_app_crc32_md5.txt", "notes.json" },
-                Directory.GetFiles(unpacked).Select(Path.GetFileName).OrderBy(n => n));
-            byte[] image = File.ReadAllBytes(Path.Combine(unpacked, "boot_app_crc32.bin"));
-            Assert.Equal(20 * 1024 + 5000 + 12, image.Length);
-            Assert.Equal(File.ReadAllBytes(boot), image.Take(3000));
-            Assert.All(image.Skip(3000).Take(20 * 1024 - 3000), b => Assert.Equal(0, b));
-            Assert.Equal(File.ReadAllBytes(app), image.Skip(20 * 1024).Take(5000));
-            uint crc = Crc32(image.Take(image.Length - 12).ToArray());
-            Assert.Equal(new byte[] { 0x10, 0x03, 0xAA, 0xAA, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc, 0x55, 0x55, 0x55, 0x55 },
-                image.Skip(image.Length - 12));
-            Assert.Equal(Md5(image), File.ReadAllText(Path.Combine(unpacked, "boot_app_crc32_md5.txt")).Trim(), StringComparer.OrdinalIgnoreCase);
-            Assert.True(File.Exists(Path.Combine(output, "boot_app_crc32_md5.txt")));
+                string zip = Path.Combine(output, "boot_app_crc32_Archive.zip");
+                Until(() => File.Exists(explorerLog));
+                Assert.Contains(zip, File.ReadAllText(explorerLog));
+                string unpacked = Path.Combine(mDir, "unpacked");
+                ZipFile.ExtractToDirectory(zip, unpacked);
+                Assert.Equal(new[] { "boot_app_crc32.bin", "boot_app_crc32_md5.txt", "notes.json" },
+                    Directory.GetFiles(unpacked).Select(Path.GetFileName).OrderBy(n => n));
+                byte[] image = File.ReadAllBytes(Path.Combine(unpacked, "boot_app_crc32.bin"));
+                Assert.Equal(20 * 1024 + 5000 + 12, image.Length);
+                Assert.Equal(File.ReadAllBytes(boot), image.Take(3000));
+                Assert.All(image.Skip(3000).Take(20 * 1024 - 3000), b => Assert.Equal(0, b));
+                Assert.Equal(File.ReadAllBytes(app), image.Skip(20 * 1024).Take(5000));
+                uint crc = Crc32(image.Take(image.Length - 12).ToArray());
+                Assert.Equal(new byte[] { 0x10, 0x03, 0xAA, 0xAA, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc, 0x55, 0x55, 0x55, 0x55 },
+                    image.Skip(image.Length - 12));
+                Assert.Equal(Md5(image), File.ReadAllText(Path.Combine(unpacked, "boot_app_crc32_md5.txt")).Trim(), StringComparer.OrdinalIgnoreCase);
+                Assert.True(File.Exists(Path.Combine(output, "boot_app_crc32_md5.txt")));
 
-            // MD5 alone, output beside the source: the source stays, its MD5 is written next to it
-            View<TextBox>("Tb_Output_File_Path").Text = "";
-            View<TextBox>("Tb_Other_File").Text = "";
-            foreach (var box in new[] { "CbCombineBootAndApplication", "CbEncrypt", "CbPack" }) View<CheckBox>(box).Checked = false;
-            File.Delete(explorerLog);
-            View<Button>("BtnRun").PerformClick();
-            Until(() => File.Exists(explorerLog));
-            Assert.True(File.Exists(app));
-            Assert.Equal(Md5(File.ReadAllBytes(app)), File.ReadAllText(Path.Combine(mDir, "app_md5.txt")).Trim(), StringComparer.OrdinalIgnoreCase);
+                // MD5 alone, output beside the source: the source stays, its MD5 is written next to it
+                View<TextBox>("Tb_Output_File_Path").Text = "";
+                View<TextBox>("Tb_Other_File").Text = "";
+                foreach (var box in new[] { "CbCombineBootAndApplication", "CbEncrypt", "CbPack" }) View<CheckBox>(box).Checked = false;
+                File.Delete(explorerLog);
+                View<Button>("BtnRun").PerformClick();
+                Assert.Empty(dialogs);
+                Until(() => File.Exists(explorerLog));
+                Assert.True(File.Exists(app));
+                Assert.Equal(Md5(File.ReadAllBytes(app)), File.ReadAllText(Path.Combine(mDir, "app_md5.txt")).Trim(), StringComparer.OrdinalIgnoreCase);
+            }
+            finally
+            {
+                closer.Stop();
+            }
         }
     }
 }

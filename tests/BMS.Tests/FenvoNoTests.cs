@@ -189,9 +189,11 @@ namespace BMS.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                 if (dialog == null) return;
                 if (dialog is CustomMessageBox) { message = MessageOf(dialog); timer.Stop(); dialog.Close(); return; }
-                Control name = dialog.Controls.Find("fileNameComboBox", true).FirstOrDefault() ?? AllControls(dialog).OfType<ComboBox>().First();
+                // the save dialog: its file name box holds the proposed name <identifier>.xls
+                ComboBox name = AllControls(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Text == "BAT-R5-0001.xls");
+                if (name == null) return;
                 name.Text = path;
-                AllControls(dialog).OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("保存")).PerformClick();
+                AllControls(dialog).OfType<Button>().First(b => b.Text.Contains("Save")).PerformClick();
             };
             timer.Start();
             Click("BtnSave");

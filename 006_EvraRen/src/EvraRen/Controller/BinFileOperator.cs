@@ -142,7 +142,7 @@ namespace EvraRen.Controller
                 // Any existing file is deleted first because File.Copy without overwrite throws if
                 // the destination exists.
                 // 目标文件就是源文件(如仅计算MD5)时不删除也不复制
-                bool isSourceFile = false;
+                bool isSourceFile = targetFileCopyPath == targetFile;
                 if (!isSourceFile && File.Exists(targetFileCopyPath))
                 {
                     File.Delete(targetFileCopyPath);
