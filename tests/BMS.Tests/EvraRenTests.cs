@@ -38,8 +38,6 @@ namespace BMS.Tests
 
         public void Dispose()
         {
-            // a hardware version read makes another plugin start a 3 s timer on its form: let it tick before the host closes
-            if (!string.IsNullOrEmpty(mHost?.getHardware())) Until(() => false, 3500, false);
             mHost?.stopSerialPort();
             mHost?.Close();
             mDevice?.Dispose();
@@ -58,8 +56,10 @@ namespace BMS.Tests
             Environment.SetEnvironmentVariable("BMS_CAN_SOCKET", can);
             mDevice = new DeviceStandIn(PortName + " --data " + Path.Combine(mDir, "device.json") + " --can " + can);
 
-            File.Delete(Path.Combine(Application.StartupPath, "plugins", "plugin-config.xml")); // every plugin shown
+            File.Delete(Path.Combine(Application.StartupPath, "plugins", "plugin-config.xml"));
             mHost = new MainForm();
+            // a second tab to try to leave to; the real-time tab stays out: its unplug notice waits for a click
+            PluginLoader.getWholePluginList().RemoveAll(p => p.ModuleName != "固件烧录" && p.ModuleName != "参数设置");
             mHost.Show();
             Application.DoEvents();
             mHost.SetProductType(productType);

@@ -4,15 +4,14 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using BMS.Tests.Support;
 using BMS_PC_Display;
 using BMS_PC_Display.Core;
 using BMS_PC_Display.Widgets;
 using NPOI.HSSF.UserModel;
 using Xunit;
-using BMS.Tests.Support;
 using static BMS.Tests.HostTests;
 
 namespace BMS.Tests
@@ -50,6 +49,7 @@ namespace BMS.Tests
             mHost.Show();
             Application.DoEvents();
             mView = (Form)((APlugin)PluginLoader.getLoadedPluginList().Single()).ChildNodes[0];
+            mHost.SetCurrentEnergyStorageDeviceAddress(1); // binary frames go to the pack at bus address 1
             mHost.setSerialPort(PortName, "115200");
             Toolbar("toolStripButton1"); // 开始
             Application.DoEvents();
@@ -154,6 +154,7 @@ namespace BMS.Tests
         {
             Start(12, 7, productType: 1);
             ReadAll(12, 7);
+            Assert.Equal("BAT-R5-0001", Info("Identifier")); // without the frame's NUL padding: it names the .xls file
             Assert.Equal("50.11", Cells(Runtime[0])[2]);
             Assert.Equal("放电", Cells(Runtime[0])[8]);
         }

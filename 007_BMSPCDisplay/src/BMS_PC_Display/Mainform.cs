@@ -177,6 +177,7 @@ namespace BMS_PC_Display
         {
             Log.Debug(TAG, "宿主窗体关闭");
             _deviceNotificationManager?.UnregisterDeviceNotification();
+            _portCheckTimer?.Stop();
         }
 
         private void PortCheckTimer_Tick(object sender, EventArgs e)

@@ -104,7 +104,7 @@ namespace FenvoNo.Controller
             if (!isConnect)
             {
                 //串口失去连接后，重置状态判断
-                IsReadingHistory = false;
+                ChangeReadingHistoryState(false);
                 IsContinue = true;
                 curDownloadType = 0;
                 // The RunHistoryNum and WarnHistoryNum setters also reset the download indexes.
@@ -334,7 +334,8 @@ namespace FenvoNo.Controller
                 // Reading state turns on only after the device answers. Every failure callback in
                 // the chain turns it off again.
                 ChangeReadingHistoryState(true);
-                DeviceInfo.GetInstance().Identifier = data["identifier"];
+                // Over binary frames the identifier comes NUL-padded like cfgFile; it names the saved .xls file.
+                DeviceInfo.GetInstance().Identifier = data["identifier"].TrimEnd('\0');
                 DeviceInfo.GetInstance().Sn1 = data["deviceSN"];
                 // Both Sn1 and Sn2 take the same deviceSN field.
                 DeviceInfo.GetInstance().Sn2 = data["deviceSN"];
