@@ -196,7 +196,7 @@ namespace BMS.Tests
             Assert.Equal(200, Prop(record, "CurrentDiff"));
             Assert.Equal("1020", Box("TbVolDiff15").Text);
             Assert.Equal("20", Box("TbCurrentDiff").Text);
-            Assert.Contains(mDevice.Received(Meter), l => l.EndsWith("<- OUTP OFF")); // the output is switched off at the end
+            Wait(() => mDevice.Received(Meter).Contains("OUTP OFF")); // the output is switched off at the end
         }
 
         private IList Records()
