@@ -200,6 +200,7 @@ namespace BMS.Tests
 
             // the device got the file plus its tail (magic bytes, CRC32 it checked), at 19200 baud
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(mDir, "image.bin")).Take(20000));
+            Until(() => DeviceLog.Contains("-> success"), 5000, false);
             Assert.Contains("update baud 19200", DeviceLog);
             Assert.Contains("image 20012 bytes in 40 packs (declared 40), tail and CRC32 ok -> success", DeviceLog);
             Assert.DoesNotContain("not understood", DeviceLog);
@@ -246,6 +247,7 @@ namespace BMS.Tests
             uint crc = Crc32(File.ReadAllBytes(file));
             new byte[] { 0x10, 0x03, 0xAA, 0xAA, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc, 0x55, 0x55, 0x55, 0x55 }.CopyTo(staged, 1000);
             string crc16 = BitConverter.ToString(BMS_PC_Display.Utils.VerifyUtil.GetCRC16(staged, 0, staged.Length)).Replace("-", "").ToLower();
+            Until(() => DeviceLog.Contains("can OTA end"), 5000, false); // the stand-in's log arrives on its own
             Assert.Contains("can OTA file end: 1012 bytes, CRC " + crc16, DeviceLog);
             Assert.Contains("can OTA end", DeviceLog);
         }

@@ -109,10 +109,21 @@ namespace BMS.Tests
             Assert.Equal(PluginLoader.getLoadedPluginList().Count, Field<TabControl>(form, "mTabControl").TabPages.Count);
         }
 
+        private MainForm StartWith(params string[] modules)
+        {
+            ProgramStart.Prepare();
+            File.Delete(PluginConfig);
+            mForm = new MainForm();
+            PluginLoader.getWholePluginList().RemoveAll(p => !modules.Contains(p.ModuleName));
+            mForm.Show();
+            Application.DoEvents();
+            return mForm;
+        }
+
         [Fact]
         public void SingleSerialPortSettingIsSavedAndReadAtTheNextStart()
         {
-            Start();
+            StartWith("参数设置");
             var dialog = SingleSerialPortSelectForm.InstanceObject();
             dialog.Show();
             Field<ComboBox>(dialog, "comboBox1").Text = "/dev/ttyUSB99";
@@ -121,10 +132,29 @@ namespace BMS.Tests
             mForm.Close();
             SerialPortConfig.clearCacheSerialPort();
 
-            Start();
-            var cached = SerialPortConfig.getCacheSerialPorts();
-            if (Field<FrmMainController>(mForm, "mController").GetIsMultiSerialPort()) return; // a multi-port plugin reads the other file
-            Assert.Equal(9600, cached["/dev/ttyUSB99"].BaudRate);
+            StartWith("参数设置");
+            Assert.Equal(9600, SerialPortConfig.getCacheSerialPorts()["/dev/ttyUSB99"].BaudRate);
+        }
+
+        [Fact]
+        public void MultiSerialPortSettingIsSavedAndReadAtTheNextStartOfAMultiPortPlugin()
+        {
+            StartWith("校准");
+            SerialPortConfig.clearCacheSerialPort();
+            SerialPortConfig.builder("/dev/ttyUSB98", 9600);
+            var dialog = MultiSerialPortSelectForm.InstanceObject();
+            dialog.Show();
+            Application.DoEvents();
+            var grid = Field<DataGridView>(dialog, "mDgv_SerialPort_Setting");
+            var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "/dev/ttyUSB98");
+            row.Cells[0].Value = true;
+            row.Cells[2].Value = "56000";
+            Field<Button>(dialog, "mBtn_Certain").PerformClick();
+            mForm.Close();
+            SerialPortConfig.clearCacheSerialPort();
+
+            StartWith("校准");
+            Assert.Equal(56000, SerialPortConfig.getCacheSerialPorts()["/dev/ttyUSB98"].BaudRate);
         }
 
         [Fact]
