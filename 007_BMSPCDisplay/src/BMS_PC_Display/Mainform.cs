@@ -141,6 +141,12 @@ namespace BMS_PC_Display
         private void FrmMain_Load(object sender, EventArgs e)
         {
             mController.init();
+            // Mono 在第 0 位插入页面后仍显示原来的页面: 标签事件注册之前重新选中一次第一页
+            if (mTabControl.TabCount > 1)
+            {
+                mTabControl.SelectedIndex = 1;
+                mTabControl.SelectedIndex = 0;
+            }
             SetLanguage("cn");
             // 语言表会改标题, 再按 app_info.txt 设置一次
             initWindowAppearance();

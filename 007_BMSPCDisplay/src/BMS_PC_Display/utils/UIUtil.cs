@@ -5,11 +5,12 @@ namespace BMS_PC_Display.Utils
     public class UIUtil
     {
         /// <summary>
-        /// 主窗口在屏幕中间打开。
+        /// 主窗口最大化打开 (插件界面比默认窗口大)。
         /// </summary>
         public static void initMainForm(Form form)
         {
-            form.StartPosition = FormStartPosition.CenterScreen;
+            form.Bounds = Screen.PrimaryScreen.WorkingArea;
+            form.WindowState = FormWindowState.Maximized;
         }
     }
 }
