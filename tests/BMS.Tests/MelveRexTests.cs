@@ -36,6 +36,7 @@ namespace BMS.Tests
             mPlugin?.mFixRateCellTimer.Stop();
             Pump(() => false, mHost == null ? 0 : 3200); // the form's 3-s progress reset timer after a hardware change
             mHost?.Close();
+            BMS_PC_Display.Global.isPolling = false; // the next program starts without polling
             mDevice?.Dispose();
             File.Delete(PluginConfig);
             if (mSavedSetting != null) File.WriteAllText(PluginController.SystemSettingSavePath, mSavedSetting);
