@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -104,16 +103,7 @@ namespace BMS.Tests
             _form.Dispose();
         }
 
-        private static bool Pump(Func<bool> done, int ms = 5000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return done();
-        }
+        private static bool Pump(Func<bool> done, int ms = 5000) => MessageLoop.PumpUntil(done, ms);
 
         /// <summary>
         /// Starts the device stand-in; commands go out as the transport's WriteLine, every reply line

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -53,17 +52,7 @@ namespace BMS.Tests
         private static void Set(object owner, string field, object value) => owner.GetType().GetField(field, All).SetValue(owner, value);
         private static string Id(object item) => (string)item.GetType().GetProperty("ID").GetValue(item);
 
-        private static void Until(Func<bool> done, int ms = 15000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-            Assert.True(done());
-        }
+        private static void Until(Func<bool> done, int ms = 15000) => Assert.True(MessageLoop.PumpUntil(done, ms));
 
         private T View<T>(string name) => (T)mView.GetType().GetField(name, All).GetValue(mView);
         private string Text(string box) => View<TextBox>(box).Text;

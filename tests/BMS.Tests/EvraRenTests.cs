@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Threading;
 using System.Windows.Forms;
 using BMS.Tests.Support;
 using BMS_PC_Display;
@@ -82,14 +80,7 @@ namespace BMS.Tests
 
         private static void Until(Func<bool> done, int ms = 30000, bool expect = true)
         {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-            if (expect) Assert.True(done());
+            if (!MessageLoop.PumpUntil(done, ms) && expect) Assert.True(done());
         }
 
         private T View<T>(string name) => Field<T>(mView, name);

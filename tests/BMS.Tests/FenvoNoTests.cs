@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -57,17 +56,7 @@ namespace BMS.Tests
 
         private void Toolbar(string button) => Field<ToolStripButton>(mHost, button).PerformClick();
 
-        private static void Until(Func<bool> done, int ms = 20000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-            Assert.True(done());
-        }
+        private static void Until(Func<bool> done, int ms = 20000) => Assert.True(MessageLoop.PumpUntil(done, ms));
 
         private T View<T>(string name) => Field<T>(mView, name);
         private void Click(string button) => View<Button>(button).PerformClick();

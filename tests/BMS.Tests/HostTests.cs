@@ -295,14 +295,6 @@ namespace BMS.Tests
         private static void SymbolicLink(string path) =>
             System.Diagnostics.Process.Start("ln", "-s /dev/null " + path).WaitForExit();
 
-        private static void PumpFor(int milliseconds)
-        {
-            var until = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < until)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
+        private static void PumpFor(int milliseconds) => MessageLoop.PumpUntil(() => false, milliseconds);
     }
 }

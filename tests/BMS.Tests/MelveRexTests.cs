@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,16 +42,7 @@ namespace BMS.Tests
             else File.Delete(PluginController.SystemSettingSavePath);
         }
 
-        private static bool Pump(Func<bool> done, int ms = 5000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return done();
-        }
+        private static bool Pump(Func<bool> done, int ms = 5000) => MessageLoop.PumpUntil(done, ms);
 
         private T Find<T>(string name) where T : Control => (T)mForm.Controls.Find(name, true)[0];
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BMS.Tests.Support;
 using BMS_PC_Display;
@@ -77,16 +76,7 @@ namespace BMS.Tests
             return () => done;
         }
 
-        private static void Wait(Func<bool> condition, int seconds = 40)
-        {
-            var end = DateTime.Now.AddSeconds(seconds);
-            while (!condition() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(condition());
-        }
+        private static void Wait(Func<bool> condition, int seconds = 40) => Assert.True(MessageLoop.PumpUntil(condition, seconds * 1000));
 
         private static string Text(Form messageBox) => Get<string>(messageBox, "msgbox_text");
 
