@@ -121,6 +121,8 @@ namespace BMS.Tests
             var vol = (Dictionary<string, string>)Send("{\"protocol\":\"P_VOL\"}", "P_VOL", PortB).Reply;
             Assert.Equal("3650", vol["COV"]);
             Assert.Empty(mDevice.Received(PortB).Where(l => l.Contains("P_SYS_INFO")));
+            // a command without a port name goes to the first port and waits there for its reply
+            Assert.Equal("98", ((Dictionary<string, string>)Send("{\"protocol\":\"P_SYS_INFO\"}", "P_SYS_INFO").Reply)["SOH"]);
 
             Heard(mProbe.Heard, l => l.StartsWith(PortA + " {") && l.Contains("\"softVer\":\"1.2.3\""));
             Heard(mProbe.Dicts, d => d["port"] == PortB && d["protocol"] == "P_VOL" && d["COV"] == "3650");
@@ -150,7 +152,7 @@ namespace BMS.Tests
             Heard(mProbe.Dicts, d => d["protocol"] == "P_SYS_INFO" && d["chgTotal"] == "52000");
             // a field that two protocols share (deviceSN, circle) is in the map of each
             var cfg = Read("P_SYS_CFG");
-            Assert.Equal("BMS-0001", cfg["deviceSN"].TrimEnd('\0'));
+            Assert.Equal("BMS-0001", cfg["deviceSN"]); // without the block's zero padding
             Assert.Equal("12", cfg["circle"]);
             Assert.Equal("SET_RESP_1", Send("{\"protocol\":\"SET_RESP\"}", "SET_RESP").Failure);
 
@@ -173,6 +175,15 @@ namespace BMS.Tests
 
             Send("{\"protocol\":\"P_SET\",\"RW\":\"1\",\"clrFault\":\"1\"}", "P_SET");
             Heard(mDevice.Received(PortA), l => l.StartsWith(Hex(new byte[] { 1, 0x65, (byte)BytesAddressEnum.OtherSet, 4, 0, 4 })));
+        }
+
+        [Fact]
+        public void BinaryWriteOfAValueThatCannotBeConvertedFailsAndLeavesTheNextWriteOfItsBlockIntact()
+        {
+            StartBinary();
+            Assert.NotNull(Send("{\"protocol\":\"P_VOL\",\"RW\":1,\"COVD\":\"\"}", "P_VOL", timeout: 500).Failure);
+            Assert.Null(Send("{\"protocol\":\"P_W_VOL\",\"RW\":1,\"COV_W\":\"3600\"}", "P_W_VOL").Failure);
+            Assert.Equal("3600", Read("P_W_VOL")["COV_W"]);
         }
 
         [Fact]

@@ -139,7 +139,7 @@ namespace EvdaRex
             g = Group(page, groupBox22 = new GroupBox(), "grp_heat_soc");
             Row(g, "lb_SOCL_W", mTb_SOCL_W = T(), mBtn_SOCL_W_Read = B(), mBtn_SOCL_W_Write = B(), mBtn_SOCL_W_Read_Click, mBtn_SOCL_W_Write_Click);
             Row(g, "lb_SOCL_W_R", mTb_SOCL_W_R = T(), mBtn_SOCL_W_R_Read = B(), mBtn_SOCL_W_R_Write = B(), mBtn_SOCL_W_R_Read_Click, mBtn_SOCL_W_R_Write_Click);
-            Row(g, "lb_HSV", mTb_HSV = T(), mBtn_HSV_Read = B(), mBtn_HSV_Write = B(), mBtn_HSV_Read_Click, mBtn_HSV_Write_Click, label211 = new Label(), label210 = Unit("V"));
+            Row(g, "lb_HSV", mTb_HSV = T(), mBtn_HSV_Read = B(), mBtn_HSV_Write = B(), mBtn_HSV_Read_Click, mBtn_HSV_Write_Click, label211 = new Label(), label210 = Unit("mV"));
             Row(g, "lb_HST", mTb_HST = T(), mBtn_HST_Read = B(), mBtn_HST_Write = B(), mBtn_HST_Read_Click, mBtn_HST_Write_Click, label214 = new Label(), label215 = Unit("℃"));
             Row(g, "lb_HPT", mTb_HPT = T(), mBtn_HPT_Read = B(), mBtn_HPT_Write = B(), mBtn_HPT_Read_Click, mBtn_HPT_Write_Click, label213 = new Label(), label212 = Unit("℃"));
 

@@ -334,8 +334,7 @@ namespace FenvoNo.Controller
                 // Reading state turns on only after the device answers. Every failure callback in
                 // the chain turns it off again.
                 ChangeReadingHistoryState(true);
-                // Over binary frames the identifier comes NUL-padded like cfgFile; it names the saved .xls file.
-                DeviceInfo.GetInstance().Identifier = data["identifier"].TrimEnd('\0');
+                DeviceInfo.GetInstance().Identifier = data["identifier"];
                 DeviceInfo.GetInstance().Sn1 = data["deviceSN"];
                 // Both Sn1 and Sn2 take the same deviceSN field.
                 DeviceInfo.GetInstance().Sn2 = data["deviceSN"];
