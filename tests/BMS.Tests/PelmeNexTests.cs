@@ -139,6 +139,28 @@ namespace BMS.Tests
         }
 
         [Fact]
+        public void NormalModeCalibratesTemperaturesOverTheBinaryLinkThatRealTimeMonitoringOpens()
+        {
+            mDevice = new DeviceStandIn(Test);
+            Start();
+            // as 实时监控 opens the port: storage product, binary frames
+            mHost.SetProductType(1);
+            mHost.SetCommunicationMethod(0);
+            mHost.SetCurrentEnergyStorageDeviceAddress(1);
+            mHost.setSerialPort(Test, "115200");
+            mHost.startSerialPort();
+
+            string block = ((byte)BMS_PC_Display.CommunicateHandler.Can.Application.BytesAddressEnum.CalibrationTemperature).ToString("x2");
+            foreach (var (reference, offset) in new[] { ("27", 2), ("20", -5) }) // the board reads T1 25.1
+            {
+                Box("TbStandardTemp0").Text = reference;
+                Assert.Equal("校准成功", Run("BtnTempCalibrate1"));
+                Assert.Equal(offset.ToString(), Box("TbTempDiff0").Text);
+                Assert.Contains(mDevice.Received(Test), l => l.StartsWith("01 65 " + block + " 0a 00 " + ((byte)offset).ToString("x2")));
+            }
+        }
+
+        [Fact]
         public void NormalModeCalibratesCell17OfA17CellBoardThroughItsAdCoefficientOnly()
         {
             Environment.SetEnvironmentVariable("PELMENEX_CELLS", "17");

@@ -87,14 +87,15 @@ namespace PelmeNex.Bean {
 
         public bool ParseTemperatureCache(Dictionary<string, string> dict) {
             try {
-                _mosT = int.Parse(dict[MOS_T]);
-                _airT = int.Parse(dict[AIR_T]);
+                // 二进制帧的温度带一位小数 (25.1), 取整后与 json 的整数温度一样计算
+                _mosT = (int)Math.Round(double.Parse(dict[MOS_T]));
+                _airT = (int)Math.Round(double.Parse(dict[AIR_T]));
 
                 int[] ts = new int[MAX_TEMPERATURE_LENGTH];
                 int tCount = 0;
                 string tStr = TEMPERATURE_PREFIX + (tCount + 1);
                 while (dict.ContainsKey(tStr)) {
-                    int t = int.Parse(dict[tStr]);
+                    int t = (int)Math.Round(double.Parse(dict[tStr]));
                     ts[tCount] = t;
                     tCount++;
                     tStr = TEMPERATURE_PREFIX + (tCount + 1);

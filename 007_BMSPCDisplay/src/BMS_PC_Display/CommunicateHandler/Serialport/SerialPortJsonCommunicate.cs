@@ -159,8 +159,8 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
         }
 
         /// <summary>
-        /// Enqueues onto whichever queue the dictionary enumerates last and leaves PortName unset,
-        /// so ReliableSendCommand falls back to the first cached port.
+        /// Leaves PortName unset, so ReliableSendCommand writes to the first cached port; the
+        /// command waits on that port's queue, where its reply arrives.
         /// </summary>
         public override bool SendData(object args)
         {
@@ -175,9 +175,10 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                 return false;
             }
             Chrysanthemum2 _Chrysanthemum2 = null;
-            foreach (KeyValuePair<string, Chrysanthemum2> keyValuePair in _Chrysanthemum2Dict)
+            foreach (KeyValuePair<string, SerialPort> keyValuePair in _SerialPortList)
             {
-                _Chrysanthemum2 = keyValuePair.Value;
+                _Chrysanthemum2Dict.TryGetValue(keyValuePair.Key, out _Chrysanthemum2);
+                break;
             }
 
             try
