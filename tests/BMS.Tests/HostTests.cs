@@ -99,6 +99,13 @@ namespace BMS.Tests
             OnNextDialog("PluginSettingDisplayForm", dialog =>
             {
                 var grid = (DataGridView)dialog.Controls.Find("mDgv_Plugins", true)[0];
+                using (var bitmap = new System.Drawing.Bitmap(grid.Width, grid.Height))
+                {
+                    // the list draws, names in dark text
+                    grid.DrawToBitmap(bitmap, grid.ClientRectangle);
+                    var name = grid.GetCellDisplayRectangle(1, 0, false);
+                    Assert.Contains(Enumerable.Range(name.Left, name.Width), x => Enumerable.Range(name.Top, name.Height).Any(y => bitmap.GetPixel(x, y).GetBrightness() < 0.3));
+                }
                 grid.Rows[0].Cells[0].Value = false;
                 dropped = (string)grid.Rows[0].Cells[1].Value;
                 ((Button)dialog.Controls.Find("mBtn_Plugin_OK", true)[0]).PerformClick();
@@ -106,7 +113,17 @@ namespace BMS.Tests
             Click(form, "mTsbPluginsControl_Click");
             Assert.DoesNotContain(PluginLoader.getLoadedPluginList(), p => p.ModuleName == dropped);
             Assert.Matches("visible=\"False\"[^>]*>" + dropped + "<", File.ReadAllText(PluginConfig));
-            Assert.Equal(PluginLoader.getLoadedPluginList().Count, Field<TabControl>(form, "mTabControl").TabPages.Count);
+            var tabs = Field<TabControl>(form, "mTabControl");
+            Assert.Equal(PluginLoader.getLoadedPluginList().Count, tabs.TabPages.Count);
+            // the first tab shows its page, and every tab can be switched to and shows its own
+            TabPage[] Shown() => tabs.TabPages.Cast<TabPage>().Where(page => page.Visible).ToArray();
+            Assert.Equal(new[] { tabs.TabPages[0] }, Shown());
+            for (int i = tabs.TabCount - 1; i >= 0; i--)
+            {
+                tabs.SelectedIndex = i;
+                Application.DoEvents();
+                Assert.Equal(new[] { tabs.TabPages[i] }, Shown());
+            }
         }
 
         private MainForm StartWith(params string[] modules)

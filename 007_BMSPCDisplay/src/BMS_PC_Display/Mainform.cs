@@ -141,12 +141,7 @@ namespace BMS_PC_Display
         private void FrmMain_Load(object sender, EventArgs e)
         {
             mController.init();
-            // Mono 在第 0 位插入页面后仍显示原来的页面: 标签事件注册之前重新选中一次第一页
-            if (mTabControl.TabCount > 1)
-            {
-                mTabControl.SelectedIndex = 1;
-                mTabControl.SelectedIndex = 0;
-            }
+            showFirstTabPage();
             SetLanguage("cn");
             // 语言表会改标题, 再按 app_info.txt 设置一次
             initWindowAppearance();
@@ -574,9 +569,24 @@ namespace BMS_PC_Display
             // Views, menus and receivers are removed before InitPlugins so that reloading does not
             // stack duplicate tabs or buttons.
             mController.removeAllPluginView();
+            // Mono 清空标签页时把选中序号置为 -1, 插入新页面时 mTabController_Selecting 会越界
+            mCurSelectedTabIndex = 0;
             mController.removeAllPluginMenu();
             mController.removeAllBroadcastReceiver();
             mController.InitPlugins();
+            showFirstTabPage();
+        }
+
+        /// <summary>
+        /// Mono 在第 0 位插入页面后仍显示原来的页面: 只显示选中的第一页
+        /// (TabPage.Visible 在 Mono 中不起作用, 按 Control 设置)
+        /// </summary>
+        private void showFirstTabPage()
+        {
+            foreach (Control page in mTabControl.TabPages)
+            {
+                page.Visible = page == mTabControl.SelectedTab;
+            }
         }
 
         //语言

@@ -48,7 +48,8 @@ namespace BMS_PC_Display.View
             mDgv_Plugins.Rows.Clear();
 
             //设置整体居中（所有的）
-            DataGridViewCellStyle style = new DataGridViewCellStyle();
+            // 在表格的默认样式上改 (字体, 颜色): Mono 不会为新样式里没设的项补上默认值
+            DataGridViewCellStyle style = new DataGridViewCellStyle(mDgv_Plugins.DefaultCellStyle);
             style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             mDgv_Plugins.DefaultCellStyle = style;
             mDgv_Plugins.ColumnHeadersDefaultCellStyle = style;
