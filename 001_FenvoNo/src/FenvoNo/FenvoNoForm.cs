@@ -162,6 +162,11 @@ namespace FenvoNo
                     warnSheetHeaderNameList.Add(DgvWarnHistory.Columns[i].Name);
                 }
 
+                List<Record> runtimeSnapshot;
+                lock (RuntimeHistoryListLock) { runtimeSnapshot = new List<Record>(RuntimeHistoryList); }
+                List<Record> warnSnapshot;
+                lock (WarnHistoryListLock) { warnSnapshot = new List<Record>(WarnHistoryList); }
+
                 // The Excel file is written on a background thread so the UI stays responsive
                 // while a large history is exported.
                 new Thread(new ThreadStart(() =>
@@ -170,7 +175,7 @@ namespace FenvoNo
                         {
                             CommonTools.Log.Debug(TAG, "开始保存历史记录");
                             ExcelHelper.ExportToExcel(deviceInfoHeaderNameList, runtimeSheetHeaderNameList, warnSheetHeaderNameList, DeviceInfo.GetInstance(),
-                                RuntimeHistoryList, WarnHistoryList, filePath, mPluginController._Translation["bms_info"], mPluginController._Translation["running_data"], mPluginController._Translation["warnning_data"]);
+                                runtimeSnapshot, warnSnapshot, filePath, mPluginController._Translation["bms_info"], mPluginController._Translation["running_data"], mPluginController._Translation["warnning_data"]);
 
                             CustomMessageBox.Show(
                                 mPluginController._Translation["messagebox_save_history_success"],
