@@ -74,11 +74,14 @@ namespace FenvoNo.Widgets
 
             SizeF size = TextRenderer.MeasureText(str, Font);
             //初始化stringFormat类并定义相关设置显示在进度条的中间
-            StringFormat stringFormat = new StringFormat();
-            stringFormat.Alignment = StringAlignment.Center;
-            // Text is centred on the control's horizontal midpoint and placed vertically by
-            // subtracting the measured height from the control height and halving it.
-            CreateGraphics().DrawString(str, Font, brush, Size.Width / 2, (Size.Height - size.Height) / 2, stringFormat);
+            using (StringFormat stringFormat = new StringFormat())
+            using (Graphics graphics = CreateGraphics())
+            {
+                stringFormat.Alignment = StringAlignment.Center;
+                // Text is centred on the control's horizontal midpoint and placed vertically by
+                // subtracting the measured height from the control height and halving it.
+                graphics.DrawString(str, Font, brush, Size.Width / 2, (Size.Height - size.Height) / 2, stringFormat);
+            }
         }
 
         protected override void WndProc(ref Message m)
