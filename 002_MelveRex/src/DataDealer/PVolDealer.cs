@@ -56,11 +56,13 @@ namespace MelveRex.DataDealer
             WarnCriticalValue.GetInstance().CuvProtect = NumberUtil.ParseSafe(parseValue, WarnCriticalValue.INVALID);
             dic.TryGetValue(P_VOL_POV, out parseValue);
             // Pack limits are scaled by 10, and cell limits are not. For example, 560 becomes
-            // 5600. A missing value also becomes INVALID times 10, so comparisons against INVALID
-            // won't match these two.
-            WarnCriticalValue.GetInstance().PovProtect = NumberUtil.ParseSafe(parseValue, WarnCriticalValue.INVALID) * 10;
+            // 5600. A missing value stays INVALID, so comparisons against INVALID
+            // still match these two.
+            var povValue = NumberUtil.ParseSafe(parseValue, WarnCriticalValue.INVALID);
+            WarnCriticalValue.GetInstance().PovProtect = povValue == WarnCriticalValue.INVALID ? povValue : povValue * 10;
             dic.TryGetValue(P_VOL_PUV, out parseValue);
-            WarnCriticalValue.GetInstance().PuvProtect = NumberUtil.ParseSafe(parseValue, WarnCriticalValue.INVALID) * 10;
+            var puvValue = NumberUtil.ParseSafe(parseValue, WarnCriticalValue.INVALID);
+            WarnCriticalValue.GetInstance().PuvProtect = puvValue == WarnCriticalValue.INVALID ? puvValue : puvValue * 10;
 
             Log.Debug(TAG, "处理数据后PVol数据后, " + WarnCriticalValue.GetInstance().ToString());
         }
