@@ -160,7 +160,7 @@ namespace MelveRex.Views
                 // clears slots 16 to 19.
                 if (_lastShowVoltageCount > infos.Count)
                 {
-                    for (int i = infos.Count; i < _lastShowVoltageCount; i++)
+                    for (int i = infos.Count; i < Math.Min(_lastShowVoltageCount, SingleVoltageTextBoxs.Length); i++)
                     {
                         SingleVoltageTextBoxs[i].Enabled = false;
                         SingleVoltageLabels[i].Enabled = false;
