@@ -104,7 +104,7 @@ namespace CommonTools.SerialPortSender
         public SerialPortSender2(SynchronizationContext context)
         {
             this.mUIContext = context ?? throw new System.ArgumentNullException("context");
-            new Thread(new ThreadStart(this.runEventCollection)).Start();
+            new Thread(new ThreadStart(this.runEventCollection)) { IsBackground = true }.Start();
         }
 
         private void runEventCollection()
@@ -193,8 +193,9 @@ namespace CommonTools.SerialPortSender
         {
             // Replies with no current event are dropped; Process decides whether a reply belongs
             // to the current request.
-            if (this.mCurrentEvnet == null) return;
-            if (PorcessResult.SUCCESS == this.mCurrentEvnet.Process(portName,data))
+            var current = this.mCurrentEvnet;
+            if (current == null) return;
+            if (PorcessResult.SUCCESS == current.Process(portName,data))
             {
                 this.mIsHandle = true;
                 this._Waithandle.Set();//通知已处理
