@@ -62,11 +62,11 @@ namespace CommonTools.THREAD
             // the same lock.
             lock (tasks)
             {
-                // Enqueued before the checks, so Count already includes this task.
-                tasks.Enqueue(task);
+                // Enqueued only once a branch accepts it, so Count does not yet include this task.
                 //核心线程队列未满
-                if (tasks.Count <= maxQueueCount)
+                if (tasks.Count < maxQueueCount)
                 {
+                    tasks.Enqueue(task);
                     // When all core threads already run, the task just waits in the queue.
                     if (runCoreThreadCount < coreThreadCount)
                     {
@@ -79,6 +79,7 @@ namespace CommonTools.THREAD
                 }//创建非核心线程
                 else if (noneCoreThreadCount > 0 && runNoneCoreThreadCount < noneCoreThreadCount)
                 {
+                    tasks.Enqueue(task);
                     runNoneCoreThreadCount++;
                     //开启非核心线程
                     Run(false);
