@@ -40,9 +40,8 @@ namespace CommonTools.THREAD
 
         public int Id
         {
-            // Each read increments a shared static counter, so two reads on the same task give
-            // different numbers.
-            get { return System.Threading.Interlocked.Increment(ref _id); }
+            // Taken once from a shared static counter when the task is created.
+            get { return id; }
         }
 
         /// <summary>
@@ -115,13 +114,12 @@ namespace CommonTools.THREAD
 
         public static int WaitAny(WorkTask[] tasks)
         {
-            Random ra = new Random();
-            var index = ra.Next(0, tasks.Length - 1);
-            tasks[index].WaitHandle.WaitOne();
-            return index;
+            return System.Threading.WaitHandle.WaitAny(Array.ConvertAll(tasks, t => (System.Threading.WaitHandle)t.WaitHandle));
         }
 
         private static int _id = 0;
+
+        private readonly int id = System.Threading.Interlocked.Increment(ref _id);
     }
 
     /// <summary>
