@@ -23,7 +23,10 @@ namespace CommonTools.UI
                 // Opened read-only and closed in finally, so the file is not held open after
                 // return.
                 stream = new FileStream(imagePathName, FileMode.Open, FileAccess.Read);
-                result = (Bitmap)Bitmap.FromStream(stream);
+                using (Image img = Bitmap.FromStream(stream))
+                {
+                    result = new Bitmap(img);
+                }
             }
             catch
             {
