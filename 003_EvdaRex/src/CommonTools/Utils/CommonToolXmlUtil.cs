@@ -28,7 +28,12 @@ namespace CommonTools.Utils
 
                 // Steps past the dictionary's own start element; pairs are then read until its end
                 // element.
+                bool wasEmpty = reader.IsEmptyElement;
                 reader.Read();
+                if (wasEmpty)
+                {
+                    return;
+                }
                 while (reader.NodeType != XmlNodeType.EndElement)
                 {
                     TKey key = (TKey)keySerializer.Deserialize(reader);
