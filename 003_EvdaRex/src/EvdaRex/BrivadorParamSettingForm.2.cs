@@ -289,9 +289,8 @@ namespace EvdaRex
                 }
                 else if (mPluginController.mHostForm.GetProductType() == ProductType.StorageBattery)
                 {
-                    // Casts SelectedItem directly. If nothing is selected, this throws instead of
-                    // returning false.
-                    return UIThreadHelper.SafeInvoke<bool>(this, () => ((LimitItem)this.CBStorageEnergyLimit.SelectedItem).ID == 1);
+                    // If nothing is selected, this returns false.
+                    return UIThreadHelper.SafeInvoke<bool>(this, () => (this.CBStorageEnergyLimit.SelectedItem as LimitItem)?.ID == 1);
                 }
                 // Products that are neither battery-swap nor storage never enable current limiting
                 // through this bit.
@@ -393,7 +392,7 @@ namespace EvdaRex
                 {
                     // Reports true only when the entry with ID 2 is selected. Bits 2 and 12 can
                     // therefore never both be sent as true from this form.
-                    return UIThreadHelper.SafeInvoke<bool>(this, () => ((LimitItem)this.CBStorageEnergyLimit.SelectedItem).ID == 2);
+                    return UIThreadHelper.SafeInvoke<bool>(this, () => (this.CBStorageEnergyLimit.SelectedItem as LimitItem)?.ID == 2);
                 }
 
                 // On non-storage products this bit is always sent as false, whatever the device
