@@ -95,19 +95,19 @@ namespace EvdaRex
             // comma decimal separator is only accepted where the culture allows it.
             double value = 0;
             double.TryParse(mTb_POVW.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POV_W", value.ToString());
             value = 0;
             double.TryParse(mTb_POVWR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POVR_W", value.ToString());
             value = 0;
             double.TryParse(mTb_PUVW.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUV_W", value.ToString());
             value = 0;
             double.TryParse(mTb_PUVWR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUVR_W", value.ToString());
             dic.Add("COCD_W", mTb_COCDW.Text);
             dic.Add("COCD_W_R",  mTb_COCD_W_R.Text);
@@ -136,22 +136,22 @@ namespace EvdaRex
             // validation.
             double value = 0;
             double.TryParse(mTb_POV.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POV", value.ToString());
             // Resetting value is redundant after TryParse, which assigns 0 on failure, but keeps
             // each block self-contained if one is copied or reordered.
             value = 0;
             double.TryParse(mTb_POVR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POVR", value.ToString());
             dic.Add("POVD", mTb_POVD.Text);
             value = 0;
             double.TryParse(mTb_PUV.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUV", value.ToString());
             value = 0;
             double.TryParse(mTb_PUVR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUVR", value.ToString());
             dic.Add("PUVD", mTb_PUVD.Text);
 
@@ -200,20 +200,20 @@ namespace EvdaRex
             // second-level overcurrent, short-circuit and heat-film keys.
             double value = 0;
             double.TryParse(mTb_POV.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POV", value.ToString());
             value = 0;
             double.TryParse(mTb_POVR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("POVR", value.ToString());
             dic.Add("POVD", mTb_POVD.Text);
             value = 0;
             double.TryParse(mTb_PUV.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUV", value.ToString());
             value = 0;
             double.TryParse(mTb_PUVR.Text, out value);
-            value *= 100;
+            value = Math.Round(value * 100);
             dic.Add("PUVR", value.ToString());
             dic.Add("PUVD", mTb_PUVD.Text);
             dic.Add("BS", mTb_BS.Text);
