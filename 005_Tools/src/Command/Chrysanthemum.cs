@@ -61,7 +61,7 @@ namespace Tools.Command
         /// </summary>
         private CircleQueue<RecyclerCommand> RecycleCommandQueue = new CircleQueue<RecyclerCommand>();
         /// <summary>
-        /// Accessed from caller threads and the loop thread without a lock.
+        /// Accessed from caller threads and the loop thread under a lock on the queue itself.
         /// </summary>
         private Queue<OnceCommand> TempSendCommandCollection = new Queue<OnceCommand>();
 
@@ -101,7 +101,10 @@ namespace Tools.Command
          */
         public void ClearTempCommand()
         {
-            this.TempSendCommandCollection.Clear();
+            lock (TempSendCommandCollection)
+            {
+                this.TempSendCommandCollection.Clear();
+            }
         }
 
         /**
@@ -126,13 +129,16 @@ namespace Tools.Command
         {
             // When 20 one-off commands are waiting, further ones are dropped silently apart from a
             // log line.
-            if (TempSendCommandCollection.Count >= MAX_TEMP_COMMAND_CACHE_SIZE)
+            lock (TempSendCommandCollection)
             {
-                Log.Debug(TAG, "临时命令数量超过" + MAX_TEMP_COMMAND_CACHE_SIZE + "条, 不再添加临时命令");
-                return;
+                if (TempSendCommandCollection.Count >= MAX_TEMP_COMMAND_CACHE_SIZE)
+                {
+                    Log.Debug(TAG, "临时命令数量超过" + MAX_TEMP_COMMAND_CACHE_SIZE + "条, 不再添加临时命令");
+                    return;
+                }
+                Log.Debug(TAG, "添加一条临时命令: " + cmd.SendCmd);
+                this.TempSendCommandCollection.Enqueue(cmd);
             }
-            Log.Debug(TAG, "添加一条临时命令: " + cmd.SendCmd);
-            this.TempSendCommandCollection.Enqueue(cmd);
             this.mRecyclerCmdGroupAutoResetEvent.Set();
         }
 
@@ -147,14 +153,17 @@ namespace Tools.Command
             }
 
             // Pending one-off commands from before the start are discarded.
-            this.TempSendCommandCollection.Clear();
+            lock (TempSendCommandCollection)
+            {
+                this.TempSendCommandCollection.Clear();
+            }
             RunThread = new Thread(new ThreadStart(Loop2))
             {
                 IsBackground = true
             };
-            RunThread.Start();
             IsAllsStart = true;
             IsCycleStart = true;
+            RunThread.Start();
         }
 
 
@@ -179,7 +188,10 @@ namespace Tools.Command
             // ended.
             RunThread.Abort();
             RunThread.Join();
-            TempSendCommandCollection.Clear();
+            lock (TempSendCommandCollection)
+            {
+                TempSendCommandCollection.Clear();
+            }
             IsAllsStart = false;
             IsCycleStart = false;
             // Signals both events so nothing left waiting on them stays blocked.
@@ -355,6 +367,10 @@ namespace Tools.Command
                 CurSendCommand.CompleteBytesCallback.BeginInvoke(CurSendCommand.SendCmd, data, an, null);
             }
 
+            if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
+            {
+                CurSendCommand.RetryTime = 0;
+            }
             LastSendCommand = CurSendCommand;
             CurSendCommand = null;
 
@@ -394,6 +410,10 @@ namespace Tools.Command
                 CurSendCommand.CompleteStringCallback.BeginInvoke(CurSendCommand.SendCmd, data, an, null);
             }
 
+            if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
+            {
+                CurSendCommand.RetryTime = 0;
+            }
             LastSendCommand = CurSendCommand;
             CurSendCommand = null;
 
@@ -427,13 +447,12 @@ namespace Tools.Command
                 // Here the completion callback is run both with its reply and, for commands with
                 // no reply handler, directly by the loop with null.
                 CurSendCommand.CompleteCallback.BeginInvoke(CurSendCommand.SendCmd, data, an, null);
+            }
 
-                // 如果是循环发送的命令, 重置重发次数
-                if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
-                {
-                    // Retry count is reset only when a completion callback exists.
-                    CurSendCommand.RetryTime = 0;
-                }
+            // 如果是循环发送的命令, 重置重发次数
+            if (CurSendCommand.CmdType.Equals(CmdType.Recycler))
+            {
+                CurSendCommand.RetryTime = 0;
             }
 
             LastSendCommand = CurSendCommand;
@@ -452,10 +471,13 @@ namespace Tools.Command
             // Keeps at least 50 ms between sends.
             Thread.Sleep(50);
             // 有临时命令就先发临时命令
-            if (TempSendCommandCollection.Count != 0)
+            lock (TempSendCommandCollection)
             {
-                Log.Debug(TAG, "获取临时发送的命令");
-                return TempSendCommandCollection.Dequeue();
+                if (TempSendCommandCollection.Count != 0)
+                {
+                    Log.Debug(TAG, "获取临时发送的命令");
+                    return TempSendCommandCollection.Dequeue();
+                }
             }
 
             // With cycling stopped, only one-off commands are sent.
