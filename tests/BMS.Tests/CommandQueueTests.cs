@@ -63,5 +63,22 @@ namespace BMS.Tests
             Assert.Equal("SET_RESP_7", failure);
             queue.Stop();
         }
+
+        [Fact]
+        public void AReplyThatComesWhileItsCommandIsSentDoesNotCutShortTheWaitOfTheNext()
+        {
+            var sent = new List<object>();
+            var queue = new Chrysanthemum2(200);
+            // the board answers "fast" at once, before the queue has begun to wait for it
+            queue.Execute = cmd => { lock (sent) sent.Add(cmd.SendCommand); if ("fast".Equals(cmd.SendCommand)) queue.HandleData("ok-fast"); };
+            queue.Start();
+            queue.EnqueueCommand(new PriorityCommand("fast", 9, "fast", r => "ok-fast".Equals(r), null, null));
+            queue.EnqueueCommand(new PriorityCommand("slow", 1, "slow", r => "ok-slow".Equals(r), null, null, 3, 2000));
+            SpinWait.SpinUntil(() => { lock (sent) return sent.Contains("slow"); }, 3000);
+            Thread.Sleep(600);
+            Assert.Equal(new object[] { "fast", "slow" }, sent);
+            Assert.True(queue.HandleData("ok-slow"));
+            queue.Stop();
+        }
     }
 }

@@ -26,6 +26,11 @@ namespace Tools.Command
         private AutoResetEvent _CmdAutoResetEvent = new AutoResetEvent(false);
 
         /// <summary>
+        /// 当前命令的完成/重试锁
+        /// </summary>
+        private readonly object _CmdLock = new object();
+
+        /// <summary>
         /// Worker线程生命周期锁, 用于保证Start/Stop/IsStart的原子性
         /// </summary>
         private readonly object _LifecycleLock = new object();
@@ -190,12 +195,14 @@ namespace Tools.Command
                     }
 
                     // Take blocks until a command is available.
+                    _CmdAutoResetEvent.Reset();
                     _CurCommand = _SimpleBlockingPriorityQueue.Take();
                     if (_CurCommand == null)
                     {
                         Console.WriteLine("****从队列中拿到空的命令, 错误!!!!");
                         continue;
                     }
+                    var cmd = _CurCommand;
                     Log.Debug(TAG, "获取到执行命令, sendCommand: " + _CurCommand.SendCommand + " ,priority: " + _CurCommand.Priority);
 
                     // The callback does the actual send, again on every retry.
@@ -211,31 +218,34 @@ namespace Tools.Command
                         continue;
                     }
 
-                    Log.Debug(TAG, "等待 " + _CurCommand.MaxTimeout + " 时间间隔");
+                    Log.Debug(TAG, "等待 " + cmd.MaxTimeout + " 时间间隔");
                     // Ends early when HandleData clears the command and sets the event.
-                    _CmdAutoResetEvent.WaitOne(_CurCommand.MaxTimeout);
+                    _CmdAutoResetEvent.WaitOne(cmd.MaxTimeout);
 
                     // Still set after the wait means no reply completed it within the timeout.
-                    if (_CurCommand != null)
+                    lock (_CmdLock)
                     {
-                        _CurCommand.RetryTime++;
-                        Log.Debug(TAG, "命令没有处理完, 重试次数增加, 命令: " + _CurCommand.SendCommand + " ,次数: " + _CurCommand.RetryTime);
+                        if (_CurCommand != null)
+                        {
+                            _CurCommand.RetryTime++;
+                            Log.Debug(TAG, "命令没有处理完, 重试次数增加, 命令: " + _CurCommand.SendCommand + " ,次数: " + _CurCommand.RetryTime);
 
-                        // A command with MaxRetryTime 3 is tried three times; retries go back into
-                        // the queue and may run after higher-priority commands.
-                        if (_CurCommand.RetryTime >= _CurCommand.MaxRetryTime)
-                        {
-                            Log.Debug(TAG, "命令执行失败");
-                            // 如果重试次数大于最大重试次数, 回调执行失败
-                            _CurCommand.FailureCallback?.Invoke(_CurCommand.SendCommand);
+                            // A command with MaxRetryTime 3 is tried three times; retries go back into
+                            // the queue and may run after higher-priority commands.
+                            if (_CurCommand.RetryTime >= _CurCommand.MaxRetryTime)
+                            {
+                                Log.Debug(TAG, "命令执行失败");
+                                // 如果重试次数大于最大重试次数, 回调执行失败
+                                _CurCommand.FailureCallback?.Invoke(_CurCommand.SendCommand);
+                            }
+                            else
+                            {
+                                Log.Debug(TAG, "命令没有处理完成, 重新放入优先级队列中");
+                                //如果重试次数没有大于最大次数, 则重新放置到队列中, 等待再次处理
+                                _SimpleBlockingPriorityQueue.Put(_CurCommand);
+                            }
+                            _CurCommand = null;
                         }
-                        else
-                        {
-                            Log.Debug(TAG, "命令没有处理完成, 重新放入优先级队列中");
-                            //如果重试次数没有大于最大次数, 则重新放置到队列中, 等待再次处理
-                            _SimpleBlockingPriorityQueue.Put(_CurCommand);
-                        }
-                        _CurCommand = null;
                     }
                 }
                 catch (Exception e)
@@ -253,58 +263,61 @@ namespace Tools.Command
         /// <returns></returns>
         public bool HandleData(object data)
         {
-            // Returns false when no command is awaiting a reply, so the caller can route the data
-            // elsewhere.
-            if (_CurCommand == null)
+            lock (_CmdLock)
             {
-                return false;
-            }
+                // Returns false when no command is awaiting a reply, so the caller can route the data
+                // elsewhere.
+                if (_CurCommand == null)
+                {
+                    return false;
+                }
 
-            if (_CurCommand.HandleReply == null)
-            {
-                return false;
-            }
+                if (_CurCommand.HandleReply == null)
+                {
+                    return false;
+                }
 
-            if (_CurCommand.SendCommand == null)
-            {
-                return false;
-            }
+                if (_CurCommand.SendCommand == null)
+                {
+                    return false;
+                }
 
-            // 先从data里面获取值
-            if (data is System.Collections.Generic.Dictionary<string, string> dict2 &&
-                dict2.TryGetValue("protocol", out var earlyProtocol2) &&
-                earlyProtocol2 == "SET_RESP")
-            {
-                var code2 = dict2.ContainsKey("CODE") ? dict2["CODE"] : null;
-                _CurCommand.FailureCallback?.Invoke("SET_RESP_" + (code2 ?? "UNKNOWN"));
+                // 先从data里面获取值
+                if (data is System.Collections.Generic.Dictionary<string, string> dict2 &&
+                    dict2.TryGetValue("protocol", out var earlyProtocol2) &&
+                    earlyProtocol2 == "SET_RESP")
+                {
+                    var code2 = dict2.ContainsKey("CODE") ? dict2["CODE"] : null;
+                    _CurCommand.FailureCallback?.Invoke("SET_RESP_" + (code2 ?? "UNKNOWN"));
 
+                    _CurCommand = null;
+                    _CmdAutoResetEvent.Set();
+                    return true;
+                }
+
+                // A handler returning false leaves the command waiting; the data is not treated as its
+                // reply.
+                if (!_CurCommand.HandleReply(data))
+                {
+                    return false;
+                }
+
+                if (_CurCommand != null && _CurCommand.CompleteCallback != null)
+                {
+                    AsyncCallback an = delegate (IAsyncResult ar)
+                    {
+                        Console.WriteLine("执行完成，线程ID:{0}", Thread.CurrentThread.ManagedThreadId);
+                    };
+                    // The completion callback runs on a thread-pool thread so the caller is not held
+                    // up.
+                    _CurCommand.CompleteCallback.BeginInvoke(_CurCommand.SendCommand, data, an, null);
+                }
+                Log.Debug(TAG, "本条命令执行完成, sendCommand: " + _CurCommand.SendCommand + " ,priority: " + _CurCommand.Priority);
                 _CurCommand = null;
+                // Wakes the loop so the next command is sent without waiting out the timeout.
                 _CmdAutoResetEvent.Set();
                 return true;
             }
-
-            // A handler returning false leaves the command waiting; the data is not treated as its
-            // reply.
-            if (!_CurCommand.HandleReply(data))
-            {
-                return false;
-            }
-
-            if (_CurCommand != null && _CurCommand.CompleteCallback != null)
-            {
-                AsyncCallback an = delegate (IAsyncResult ar)
-                {
-                    Console.WriteLine("执行完成，线程ID:{0}", Thread.CurrentThread.ManagedThreadId);
-                };
-                // The completion callback runs on a thread-pool thread so the caller is not held
-                // up.
-                _CurCommand.CompleteCallback.BeginInvoke(_CurCommand.SendCommand, data, an, null);
-            }
-            Log.Debug(TAG, "本条命令执行完成, sendCommand: " + _CurCommand.SendCommand + " ,priority: " + _CurCommand.Priority);
-            _CurCommand = null;
-            // Wakes the loop so the next command is sent without waiting out the timeout.
-            _CmdAutoResetEvent.Set();
-            return true;
         }
 
         /// <summary>
