@@ -19,6 +19,7 @@ namespace EvraRen.Utils
         public static string CreateZipArchive(string outputZipFolder, params string[] filePaths)
         {
             string outZipFilePath = null;
+            bool archiveCreated = false;
             try
             {
                 //检查压缩包文件夹是否为空, 为空则创建
@@ -33,6 +34,7 @@ namespace EvraRen.Utils
                 //C#打开一个压缩文件
                 using (ZipArchive zipArchive = ZipFile.Open(outZipFilePath, ZipArchiveMode.Create))
                 {
+                    archiveCreated = true;
                     foreach (var filePath in filePaths)
                     {
                         // Empty or missing paths are skipped rather than failing the archive, so
@@ -72,7 +74,7 @@ namespace EvraRen.Utils
                 Log.Error("FileUtil", "创建压缩包失败: " + ex.ToString());
                 // On failure a partly written zip is removed so no truncated archive is left;
                 // outZipFilePath is still null if the failure came before the name was built.
-                if (File.Exists(outZipFilePath))
+                if (archiveCreated && File.Exists(outZipFilePath))
                 {
                     File.Delete(outZipFilePath);
                 }
