@@ -72,6 +72,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can
                 init_config.Mode = (byte)0;
                 if (!myCanOperator.Init(ref init_config))
                 {
+                    myCanOperator.Close();
                     throw new Exception("Init Can 失败");
                 }
                 // A failure to clear old frames is only logged, because the device can still be
@@ -95,6 +96,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can
                 else
                 {
                     Log.Warn(TAG, "打开Can设备失败.............");
+                    myCanOperator.Close();
                     // The same message is shown for every failure, including a bad port name or a
                     // failed init.
                     MessageBox.Show("该Can口已经在其他应用中打开,请关闭后再打开", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
