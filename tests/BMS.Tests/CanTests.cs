@@ -120,6 +120,8 @@ namespace BMS.Tests
             Assert.Contains(mDevice.Received("can"), l => l.StartsWith("01 65 26 0a 00 00 03"));
             var calibrate = (Dictionary<string, string>)SendJson("{\"protocol\":\"calibrate\"}", "calibrate").Reply;
             Assert.Equal(new[] { "0", "3", "0" }, new[] { calibrate["T1"], calibrate["T2"], calibrate["mosT"] });
+            SendJson("{\"protocol\":\"calibrate\",\"RW\":\"1\",\"T3\":\"-4\"}", "calibrate");
+            Assert.Equal("-4", ((Dictionary<string, string>)SendJson("{\"protocol\":\"calibrate\"}", "calibrate").Reply)["T3"]);
 
             Assert.Equal("SET_RESP_1", SendJson("{\"protocol\":\"P_FAULT\"}", "P_FAULT").Failure);
         }

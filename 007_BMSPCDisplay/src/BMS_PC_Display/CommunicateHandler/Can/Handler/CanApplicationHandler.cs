@@ -894,7 +894,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             {
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 // Exactly 8 bytes, one signed offset per sensor reading is not applied here. Each
-                // byte is reported unsigned, 0..255.
+                // byte is reported signed, -128..127.
                 if (data == null || data.Length != me.ByteSize)
                 {
                     Log.Error(TAG, "解析电芯校准温度失败, 长度不对 , " + (data != null ? "data.Length: " + data.Length : "data == null"));
@@ -905,7 +905,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                     int len = data.Length;
                     for (int i = 0; i < len; ++i)
                     {
-                        int v = data[i];
+                        int v = (sbyte)data[i];
                         dic.Add("T" + (i + 1), v.ToString());
                     }
                 }
