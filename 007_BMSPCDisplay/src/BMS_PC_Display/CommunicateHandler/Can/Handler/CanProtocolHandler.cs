@@ -499,7 +499,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                     return;
                 }
                 // 校验地址
-                if (Global.ProductType == 1 && data[0] != (Global.EnergyStorageDeviceAddress) && data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS)
+                if (Global.ProductType == 1 && (data[0] != (Global.EnergyStorageDeviceAddress) || data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
                 {
                     return;
                 }
@@ -509,6 +509,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                 _ReceiveByteCount = (data[2] << 8 | data[3]);
                 _ReceiveByteCrc = (data[4] << 24 | data[5] << 16 | data[6] << 8 | data[7]);
                 _ReceiveBytePosition = 0;
+                _StateMachine.Fire(Trigger.Init);
                 _StateMachine.Fire(Trigger.ReplyFirst);
             }
             else if (id == NORMAL_ID_SEND_DATA)
@@ -541,7 +542,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             else if (id == NORMAL_ID_SEND_FINISH)
             {
                 // 校验地址
-                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress && data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
+                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress || data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
                 {
                     return;
                 }
@@ -550,7 +551,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             else if (id == NORMAL_ID_REMOTE_RECEIVE_START)
             {
                 // 校验地址
-                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress && data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
+                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress || data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
                 {
                     return;
                 }
@@ -560,7 +561,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             else if (id == NORMAL_ID_REMOTE_RECEIVE_DATA)
             {
                 // 校验地址
-                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress && data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
+                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress || data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
                 {
                     return;
                 }
@@ -581,14 +582,25 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             else if (id == NORMAL_ID_REMOTE_RECEIVE_FINISH)
             {
                 // 校验地址
-                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress && data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
+                if (Global.ProductType == 1 && (data == null || data.Length < 2 || data[0] != Global.EnergyStorageDeviceAddress || data[1] != Global.LOCAL_ENERGY_STORAGE_DEVICE_ADDRESS))
                 {
                     return;
                 }
 
-                // The remote side's finish acknowledgement ends the send by returning to Init; the
-                // Success state is not entered from this path.
-                _StateMachine.Fire(Trigger.Init);
+                // The remote side's finish acknowledgement ends the send in Success, or in Fail
+                // when the remote reports a checksum error; otherwise the machine returns to Init.
+                if (!_StateMachine.IsInState(State.ThirdRequest))
+                {
+                    _StateMachine.Fire(Trigger.Init);
+                }
+                else if (data != null && data.Length > 2 && data[2] != 0x00)
+                {
+                    _StateMachine.Fire(Trigger.Fail);
+                }
+                else
+                {
+                    _StateMachine.Fire(Trigger.Success);
+                }
             }
             else if (_CustomHandleReceive != null && _CustomHandleReceive(id, data))
             {
@@ -617,10 +629,9 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                         " ,_ByteList.Count: " + _SendByteList.Count);
                     if (_SendBytePosition < _SendByteList.Count)
                     {
-                        // The update path fires CustomNext; that trigger is not permitted from
-                        // UpdateV1Reply, so Stateless throws unless an unhandled-trigger handler
-                        // is set.
-                        _StateMachine.Fire(Trigger.CustomNext);
+                        // The update path fires UpdateV1Next, which UpdateV1Reply permits, to
+                        // send the next slice.
+                        _StateMachine.Fire(Trigger.UpdateV1Next);
                     }
                     else
                     {
