@@ -385,7 +385,7 @@ namespace BMS_PC_Display
         /// <param name="intent"></param>
         public void sendBroadcast(Intent intent)
         {
-            foreach (KeyValuePair<BroadcastReceiver, IntentFilter> item in mBroadcastDictionary)
+            foreach (KeyValuePair<BroadcastReceiver, IntentFilter> item in mBroadcastDictionary.ToList())
             {
                 // An intent with a null or empty action reaches no receiver. Receivers are called
                 // in the order the dictionary enumerates them.
