@@ -402,7 +402,13 @@ namespace BMS_PC_Display
             // Plugins insert their tabs at index 0, so tab i belongs to plugin count-1-i. With 3
             // plugins, tab 0 maps to list entry 2. The tab being left decides whether the switch
             // is cancelled. This assumes one tab per loaded plugin, in load order.
-            IPlugin plugInfo = PluginLoader.getLoadedPluginList()[PluginLoader.getLoadedPluginCount() - 1 - mCurSelectedTabIndex];
+            List<IPlugin> loadedPlugins = PluginLoader.getLoadedPluginList();
+            int pluginIndex = PluginLoader.getLoadedPluginCount() - 1 - mCurSelectedTabIndex;
+            if (loadedPlugins == null || pluginIndex < 0 || pluginIndex >= loadedPlugins.Count)
+            {
+                return;
+            }
+            IPlugin plugInfo = loadedPlugins[pluginIndex];
             e.Cancel = plugInfo.TabSelectingCancel();
         }
 
