@@ -85,9 +85,12 @@ namespace BMS_PC_Display.View
             int baudRate = 115200;
             if (!string.IsNullOrEmpty(comboBox1.Text) && !string.IsNullOrEmpty(mCb_BaudRate.Text))
             {
-                // If parsing fails, TryParse sets baudRate to 0, so the 115200 default above is
-                // lost for non-numeric text.
-                int.TryParse(mCb_BaudRate.Text, out baudRate);
+                // If parsing fails, TryParse sets baudRate to 0, so the 115200 default is
+                // restored for non-numeric text.
+                if (!int.TryParse(mCb_BaudRate.Text, out baudRate))
+                {
+                    baudRate = 115200;
+                }
                 SerialPortConfig.builder(comboBox1.Text, baudRate);
                 saveSpInXml(comboBox1.Text, baudRate);
             }
