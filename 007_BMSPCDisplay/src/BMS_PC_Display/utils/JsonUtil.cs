@@ -41,7 +41,7 @@ namespace BMS_PC_Display.utils
                         JObject jObject = (JObject)JsonConvert.DeserializeObject(stringData);
                         if (jObject == null)
                         {
-                            return null;   // 解析异常, 非 json 结构数据,跳过....
+                            continue;   // 解析异常, 非 json 结构数据,跳过....
                         }
                         foreach (var itemContent in jObject)
                         {
