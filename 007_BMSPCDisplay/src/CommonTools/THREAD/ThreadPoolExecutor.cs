@@ -52,7 +52,7 @@ namespace CommonTools.THREAD
         /// <summary>
         /// The task is enqueued before any thread is started. While the queue holds at most
         /// maxQueueCount items, only core threads are added. Beyond that a non-core thread is
-        /// started, and if none is free the call throws with the task already in the queue. With
+        /// started, and if none is free the call throws without queuing the task. With
         /// the defaults (5 core, 5 non-core, queue 200), the 201st waiting task starts a non-core
         /// thread.
         /// </summary>
@@ -62,9 +62,9 @@ namespace CommonTools.THREAD
                 throw new ArgumentNullException(nameof(task));
             lock (tasks)
             {
-                tasks.Enqueue(task);
-                if (tasks.Count <= maxQueueCount)
+                if (tasks.Count < maxQueueCount)
                 {
+                    tasks.Enqueue(task);
                     if (runCoreThreadCount < coreThreadCount)
                     {
                         runCoreThreadCount++;
@@ -75,6 +75,7 @@ namespace CommonTools.THREAD
                 {
                     if (noneCoreThreadCount > 0 && runNoneCoreThreadCount < noneCoreThreadCount)
                     {
+                        tasks.Enqueue(task);
                         runNoneCoreThreadCount++;
                         Run(false);
                     }
