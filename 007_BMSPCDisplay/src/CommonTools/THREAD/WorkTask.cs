@@ -16,7 +16,7 @@ namespace CommonTools.THREAD
         public static WorkTaskFactory Factory { get; private set; } = new WorkTaskFactory();
         private static int _id = 0;
 
-        public int Id => Interlocked.Increment(ref _id);
+        public int Id { get; } = Interlocked.Increment(ref _id);
         public event Action<WorkTask> TaskCompleted;
 
         public object State { get; protected set; }
@@ -131,10 +131,8 @@ namespace CommonTools.THREAD
         /// <param name="tasks">要等待运行完成的任务数组。</param>
         public static int WaitAny(WorkTask[] tasks)
         {
-            var random = new Random();
-            var ran = random.Next(0, tasks.Length - 1);
-            var task = tasks[ran];
-            task.WaitHandle.WaitOne();
+            var ran = System.Threading.WaitHandle.WaitAny(
+                Array.ConvertAll<WorkTask, System.Threading.WaitHandle>(tasks, t => t.WaitHandle));
 
             return ran;
         }
