@@ -25,7 +25,8 @@ namespace CommonTools.UI
             try
             {
                 fs = new FileStream(imagePathName, FileMode.Open, FileAccess.Read);
-                image = (Bitmap)Image.FromStream(fs);
+                using (Bitmap src = (Bitmap)Image.FromStream(fs))
+                    image = new Bitmap(src);
 
             }
             catch (Exception e)
