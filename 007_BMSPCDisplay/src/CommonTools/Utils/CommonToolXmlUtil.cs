@@ -28,7 +28,10 @@ namespace CommonTools.Utils
                 // Steps past the dictionary's own start element. The loop then reads key/value
                 // pairs until it reaches the end element, and the final Read consumes that end
                 // element so the outer reader resumes at the next sibling.
+                bool wasEmpty = reader.IsEmptyElement;
                 reader.Read();
+                if (wasEmpty)
+                    return;
                 while (reader.NodeType != XmlNodeType.EndElement)
                 {
                     TKey key = (TKey)keySerializer.Deserialize(reader);
