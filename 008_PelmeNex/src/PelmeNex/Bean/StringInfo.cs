@@ -43,7 +43,7 @@ namespace PelmeNex.Bean {
         private int _voltageCacheTime;
         private int _stringCount;
         private int _currentCache;
-        private int _current;
+        private int _current = int.MinValue;
         private int _currentCacheTime;
         private int _adStringCount;
         private int _calibrateIndex;
