@@ -180,7 +180,40 @@ namespace BMS.Tests
         [Fact]
         public void FactoryRunStartsAtTheTestBoardsBootBannerAndSavesOneRecord()
         {
-            mDevice = new DeviceStandIn(Standard + " --role standard", Test + " --role test", Meter + " --role meter");
+            ConnectFactoryRig("standard");
+            int before = Records().Count;
+
+            var shown = When("TestResultDialog", dialog => { });
+            PowerOnTestBoard();
+            Wait(shown);
+            Wait(() => Records().Count == before + 1);
+            object record = Records()[before];
+            Assert.InRange((DateTime)Prop(record, "Time"), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.Equal(3300, Prop(record, "StandardC1"));
+            Assert.Equal(12, Prop(record, "CoefficientC1"));
+            Assert.Equal(200, Prop(record, "CurrentDiff"));
+            Assert.Equal("1020", Box("TbVolDiff15").Text);
+            Assert.Equal("20", Box("TbCurrentDiff").Text);
+            Wait(() => mDevice.Received(Meter).Contains("OUTP OFF")); // the output is switched off at the end
+        }
+
+        [Fact]
+        public void FactoryRunEndsAsFailedWhenTheStandardBoardDoesNotAnswer()
+        {
+            ConnectFactoryRig("meter"); // a port that answers no JSON command
+            PowerOnTestBoard();
+            Wait(() => Get<Label>(mTab, "LabVoltageAndCurrentResult").Text == "NG :读取标准板信息失败");
+            Assert.Contains("系数校准失败....读取标准板信息失败", Box("TbNotice").Text);
+        }
+
+        private void PowerOnTestBoard()
+        {
+            using (Process.Start("kill", "-USR1 " + Get<Process>(mDevice, "_process").Id)) { }
+        }
+
+        private void ConnectFactoryRig(string standardRole)
+        {
+            mDevice = new DeviceStandIn(Standard + " --role " + standardRole, Test + " --role test", Meter + " --role meter");
             Start();
             Click("Btn_Mode_Change");
             SetGlobal("FactoryModeBootIdentifier", "BMS BOOT");
@@ -195,20 +228,6 @@ namespace BMS.Tests
             Box("TbCurrentStandardCmd").Lines = new[] { "CURR 10", "MEAS:CURR?", "OUTP OFF" };
             Click("_btnVoltageConnect");
             Wait(() => Get<Button>(mTab, "_btnVoltageConnect").Text == "断 开");
-            int before = Records().Count;
-
-            var shown = When("TestResultDialog", dialog => { });
-            using (Process.Start("kill", "-USR1 " + Get<Process>(mDevice, "_process").Id)) { } // the test board is switched on
-            Wait(shown);
-            Wait(() => Records().Count == before + 1);
-            object record = Records()[before];
-            Assert.InRange((DateTime)Prop(record, "Time"), DateTime.Now.AddMinutes(-1), DateTime.Now);
-            Assert.Equal(3300, Prop(record, "StandardC1"));
-            Assert.Equal(12, Prop(record, "CoefficientC1"));
-            Assert.Equal(200, Prop(record, "CurrentDiff"));
-            Assert.Equal("1020", Box("TbVolDiff15").Text);
-            Assert.Equal("20", Box("TbCurrentDiff").Text);
-            Wait(() => mDevice.Received(Meter).Contains("OUTP OFF")); // the output is switched off at the end
         }
 
         private IList Records()

@@ -253,7 +253,7 @@ namespace PelmeNex.Handler
                         delegate (object cmd)
                         {
                             _form.AppendNotice("读取标准板信息失败");
-                            _StateMachine.Fire(Trigger.Fail);
+                            _StateMachine.Fire(triggerFailWithArgument, "读取标准板信息失败");
                         },
 
                         // 3次机会 
@@ -311,7 +311,7 @@ namespace PelmeNex.Handler
                         delegate (object cmd)
                         {
                             _form.AppendNotice("关闭GPS失败");
-                            _StateMachine.Fire(Trigger.Fail);
+                            _StateMachine.Fire(triggerFailWithArgument, "关闭GPS失败");
                         },
 
                         // 3次机会 
@@ -394,7 +394,7 @@ namespace PelmeNex.Handler
                         delegate (object cmd)
                         {
                             _form.AppendNotice("读取标准电压失败");
-                            _StateMachine.Fire(Trigger.Fail);
+                            _StateMachine.Fire(triggerFailWithArgument, "读取标准电压失败");
                         },
 
                         // 3次机会 
@@ -455,7 +455,7 @@ namespace PelmeNex.Handler
                 delegate (object cmd)
                 {
                     _form.AppendNotice("初始化测试板[所有]系数失败");
-                    _StateMachine.Fire(Trigger.Fail);
+                    _StateMachine.Fire(triggerFailWithArgument, "初始化测试板[所有]系数失败");
                 },
 
                 // 3次机会 
@@ -513,7 +513,7 @@ namespace PelmeNex.Handler
                     delegate (object cmd)
                     {
                         _form.AppendNotice("读取测试板电压值失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "读取测试板电压值失败");
                     },
 
                     // 3次机会 
@@ -632,7 +632,7 @@ namespace PelmeNex.Handler
                     delegate (object cmd)
                     {
                         _form.AppendNotice("设置测试板电压系数失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "设置测试板电压系数失败");
                     },
 
                     // 3次机会 
@@ -685,7 +685,7 @@ namespace PelmeNex.Handler
 
                     delegate (object cmd)
                     {
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "请求特殊串的校准系数失败");
                     },
 
                     // 3次机会 
@@ -720,7 +720,7 @@ namespace PelmeNex.Handler
                     if (String.IsNullOrEmpty(command))
                     {
                         _form.AppendNotice("发送AdcCoeffi校准命令失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "发送AdcCoeffi校准命令失败");
                         return;
                     }
 
@@ -749,7 +749,7 @@ namespace PelmeNex.Handler
                     delegate (object cmd)
                     {
                         _form.AppendNotice("AdCcoeffi校准失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "AdCcoeffi校准失败");
                     },
 
                     // 3次机会 
@@ -849,7 +849,7 @@ namespace PelmeNex.Handler
                     delegate (object cmd)
                     {
                         _form.AppendNotice("读取测试板电流失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "读取测试板电流失败");
                     },
 
                     // 3次机会 
@@ -929,7 +929,7 @@ namespace PelmeNex.Handler
                     delegate (object cmd)
                     {
                         _form.AppendNotice("设置测试板电流系数失败");
-                        _StateMachine.Fire(Trigger.Fail);
+                        _StateMachine.Fire(triggerFailWithArgument, "设置测试板电流系数失败");
                     },
 
                     // 3次机会 
