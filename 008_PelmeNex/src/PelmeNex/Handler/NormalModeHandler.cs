@@ -1718,9 +1718,9 @@ namespace PelmeNex.Handler
         {
             int adStringNumber = _testStringInfo.AdStringCount;
             int indexRange = 15 + adStringNumber;
-            // The upper bound check uses '>' against 15 + count, so an index equal to indexRange
-            // passes this test. That index lies one past the end of the coefficient array.
-            if (stringIndex < 15 || stringIndex > indexRange)
+            // The upper bound check uses '>=' against 15 + count, because an index equal to
+            // indexRange lies one past the end of the coefficient array.
+            if (stringIndex < 15 || stringIndex >= indexRange)
             {
                 // 不为全部校准模式
                 if (stringIndex != CALIBRATE_ALL_STRING_INDEX)
