@@ -479,12 +479,12 @@ namespace PelmeNex
         {
             runOnUiThread(() =>
             {
-                // This branch runs only when index is already past the end, so the assignment
-                // inside it throws IndexOutOfRangeException on the UI thread. A negative index is
+                // This branch runs only when index is already past the end, so the message goes
+                // to the notice box instead of a diff box. A negative index is
                 // not checked at all.
                 if (index >= _volDiffTextBoxes.Length)
                 {
-                    _volDiffTextBoxes[index].Text = "索引超范围";
+                    TbNotice.AppendText("    " + "索引超范围" + "\r\n");
                     return;
                 }
                 _volDiffTextBoxes[index].Text = voltage.ToString();
