@@ -149,7 +149,8 @@ namespace PelmeNex
             if (string.IsNullOrEmpty(_cbStandardSp.Text)
                 || string.IsNullOrEmpty(_cbStandardBaudrate.Text)
                 || string.IsNullOrEmpty(_cbTestSp.Text)
-                || string.IsNullOrEmpty(_cbTestBaudrate.Text))
+                || string.IsNullOrEmpty(_cbTestBaudrate.Text)
+                || string.IsNullOrEmpty(_cbCurrentMachineBaudrate.Text))
             {
                 MessageBox.Show("串口数据不能为空");
                 return;
@@ -181,7 +182,7 @@ namespace PelmeNex
             {
                 _cbTestSp.Enabled = !isConn;
                 _cbTestBaudrate.Enabled = !isConn;
-                _btnVoltageConnect.Enabled = !isConn;
+                _btnVoltageConnect.Enabled = true;
                 // While connected, the port settings, mode switch and factory and plugin buttons
                 // are locked, so none of them can change under an open link.
                 ChangeBtnConnectState(isConn);
