@@ -141,10 +141,10 @@ namespace PelmeNex.Utils
         {
             if (test.IsSpecialString)
             {
-                if (index == 15 || index == 16)
+                if ((index == 15 || index == 16) && !isStorageEnergy)
                 {
-                    // Unlike CalcVoltageDiffWithCoeffi, this ignores isStorageEnergy and always
-                    // scales cells 15 and 16.
+                    // Like CalcVoltageDiffWithCoeffi, this scales cells 15 and 16 only when
+                    // isStorageEnergy is false.
                     return standard.StringVoltages[index] * test.AdCcoefficents[index - 15] / test.StringVoltages[index];
                 }
             }
