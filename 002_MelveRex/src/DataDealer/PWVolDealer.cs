@@ -72,14 +72,15 @@ namespace MelveRex.DataDealer
                 Utils.NumberUtil.ParseSafe(value, Bean.WarnCriticalValue.INVALID);
 
             dic.TryGetValue(P_VOL_POVW, out value);
-            // The scaling also applies to the fallback, so a missing POV_W is stored as INVALID *
-            // 10, not INVALID.
+            // A missing POV_W stays INVALID; only a received value is scaled.
+            var povWarn = Utils.NumberUtil.ParseSafe(value, Bean.WarnCriticalValue.INVALID);
             Bean.WarnCriticalValue.GetInstance().PovWarn =
-                Utils.NumberUtil.ParseSafe(value, Bean.WarnCriticalValue.INVALID) * 10;
+                povWarn == Bean.WarnCriticalValue.INVALID ? povWarn : povWarn * 10;
 
             dic.TryGetValue(P_VOL_PUVW, out value);
+            var puvWarn = Utils.NumberUtil.ParseSafe(value, Bean.WarnCriticalValue.INVALID);
             Bean.WarnCriticalValue.GetInstance().PuvWarn =
-                Utils.NumberUtil.ParseSafe(value, Bean.WarnCriticalValue.INVALID) * 10;
+                puvWarn == Bean.WarnCriticalValue.INVALID ? puvWarn : puvWarn * 10;
 
             CommonTools.Log.Debug(TAG, "处理数据后PWVol数据后, " + Bean.WarnCriticalValue.GetInstance().ToString());
         }
