@@ -28,7 +28,7 @@ namespace CommonTools.SerialPortSender
         public SerialPortSender2(SynchronizationContext context)
         {
             this.mUIContext = context ?? throw new ArgumentNullException(nameof(context));
-            new Thread(this.runEventCollection).Start();
+            new Thread(this.runEventCollection) { IsBackground = true }.Start();
         }
 
         private void runEventCollection()
@@ -98,8 +98,9 @@ namespace CommonTools.SerialPortSender
         /// </summary>
         public void DealData(String portName, Dictionary<String, String> data)
         {
-            if (mCurrentEvnet == null) return;
-             if (mCurrentEvnet.Process(portName, data) == PorcessResult.Success)
+            var current = mCurrentEvnet;
+            if (current == null) return;
+             if (current.Process(portName, data) == PorcessResult.Success)
             {
                 mIsHandle = true;
                 _Waithandle.Set();
