@@ -1,6 +1,6 @@
 # History records (FenvoNo, 历史记录) side of the BMS device stand-in -- a test aid, not project code.
 # Loaded by bms_device.py. The board keeps running records (storeType 1) and warning records
-# (storeType 0); record i (0 = oldest) is 16 bytes, laid out as 001_FenvoNo/configuration/history/config.ini:
+# (storeType 0); record i (0 = oldest) is 16 bytes, laid out as FenvoNo/configuration/history/config.ini:
 #   time u32 (Unix s) | vol u16 (0.01 V) | cur s16 (0.01 A) | soc u8 | maxCellVol u16 | minCellVol u16 |
 #   temp s8 | state u8 (0 idle, 1 charge, 2 discharge) | reserve u8
 # Counts: section "historyRecord" of the data file (--data): "num" (running, default 12), "warnNum"

@@ -2,8 +2,8 @@
  * Stand-in for the Windows API on Linux -- not project code.
  *
  * libkernel32.so: the two kernel32 profile (ini file) functions that the project's IniFile
- * classes P/Invoke with [DllImport("kernel32")] (005_Tools/src/tools/IniFile.cs and
- * 007_BMSPCDisplay/src/CommonTools/COMMON/IniFile.cs). Mono looks for libkernel32.so beside the
+ * classes P/Invoke with [DllImport("kernel32")] (Tools/src/tools/IniFile.cs and
+ * CommonTools/COMMON/IniFile.cs). Mono looks for libkernel32.so beside the
  * exe. The strings come in as char* (ANSI marshalling, which is UTF-8 on Mono); the bytes of the
  * file are used as they are.
  *

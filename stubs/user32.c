@@ -3,7 +3,7 @@
  *
  * libuser32.so: window-message functions that the project P/Invokes from "user32.dll" (Mono
  * looks for libuser32.so beside the exe). There are no Win32 windows here, so they do nothing.
- *   - SendMessage, as declared in 001_FenvoNo/src/FenvoNo/FenvoNoForm.cs:51
+ *   - SendMessage, as declared in FenvoNo/src/FenvoNo/FenvoNoForm.cs:51
  *     (uint SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam)): returns 0.
  *   - RegisterDeviceNotification(W) / UnregisterDeviceNotification, in case the host's
  *     DeviceNotificationManager calls them: a dummy non-null handle / success (1).
