@@ -32,7 +32,7 @@ namespace BMS_PC_Display
         private readonly string ABSOLUTE_PLUGIN_FOLDER_PATH = Application.StartupPath + PLUGIN_FOLDER_NAME;
         private readonly string ABSOLUTE_PLUGIN_CONFIG_FILE_PATH = Application.StartupPath + PLUGIN_FOLDER_NAME + LOAD_PLUGIN_CONFIG;
         private Dictionary<BroadcastReceiver, IntentFilter> mBroadcastDictionary = new Dictionary<BroadcastReceiver, IntentFilter>();
-        private bool mIsAllPluginMultiSerialPort = false;
+        private bool mIsAnyPluginMultiSerialPort = false;
         private const string ERROR_LOG_FOLDER_NAME = "ErrLog";
         private const string ERROR_LOG_FILE_PREFIX_NAME = "ErrLog";
         private const string ERROR_LOG_FILE_SUFFIX_NAME = ".log";
@@ -91,7 +91,7 @@ namespace BMS_PC_Display
             {
                 // The JSON serial transport ignores the caller's args and receives only the
                 // multi-port flag that InitPlugins derived from the plugins.
-                openDeviceResult = _CommunicateMethod.OpenDevice(new object[] { mIsAllPluginMultiSerialPort });
+                openDeviceResult = _CommunicateMethod.OpenDevice(new object[] { mIsAnyPluginMultiSerialPort });
             }
             else if (_CommunicateMethod is CanCommunicate)
             {
@@ -238,7 +238,7 @@ namespace BMS_PC_Display
             List<SerialPortModel> serialPortModels = null;
             // The multi-port flag is set in InitPlugins, so init must run InitPlugins before
             // initData or the single-port file is always read.
-            if (mIsAllPluginMultiSerialPort)
+            if (mIsAnyPluginMultiSerialPort)
             {
                 serialPortModels = XmlUtil.parseSerialPortXml(Path.Combine(CommonTools.COMMON.AppDataDirectory.DataRoot, MultiSerialPortSelectForm.MULTI_PORT_SERIAL_PORT_SETTING_XML_FILE_NAME), false);
             }
@@ -290,7 +290,7 @@ namespace BMS_PC_Display
 
         public bool GetIsMultiSerialPort()
         {
-            return mIsAllPluginMultiSerialPort;
+            return mIsAnyPluginMultiSerialPort;
         }
 
         public void InitPlugins()
@@ -344,7 +344,7 @@ namespace BMS_PC_Display
 
             // The flag is assigned only after every plugin has been visited, so a partial loop
             // never leaves it half set.
-            mIsAllPluginMultiSerialPort = tempIsMultiPort;
+            mIsAnyPluginMultiSerialPort = tempIsMultiPort;
             // 如果工具中既包含串口的功能,也包含通用插件的功能,则隐藏工具主界面顶部的 访问串口按钮 和 快捷命令 按钮, 反之不隐藏
             if (containSerialPortPlugin && hasHostPlugin)
             {

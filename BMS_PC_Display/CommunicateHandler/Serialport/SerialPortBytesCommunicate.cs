@@ -35,7 +35,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
         private Tools.Command.Chrysanthemum2 _Chrysanthemum;
         private System.IO.Ports.SerialPort _SerialPort;
 
-        private byte[] _SerialPortReceiveSb = new byte[0];
+        private byte[] _SerialPortReceiveBuffer = new byte[0];
         private Can.CommandType _LastSendCommandType;
         private List<ApplicationConverter> _WriteConverterCacheList;
         private CanApplicationHandler _ApplicationHandler;
@@ -224,21 +224,21 @@ private string lastProtocol = "";
                 port.Read(data, 0, data.Length);
 
                 // 将新数据追加到缓冲区末尾 
-                int oldLength = _SerialPortReceiveSb.Length;
-                Array.Resize(ref _SerialPortReceiveSb, oldLength + data.Length);
-                Array.Copy(data, 0, _SerialPortReceiveSb, oldLength, data.Length);
+                int oldLength = _SerialPortReceiveBuffer.Length;
+                Array.Resize(ref _SerialPortReceiveBuffer, oldLength + data.Length);
+                Array.Copy(data, 0, _SerialPortReceiveBuffer, oldLength, data.Length);
 
 
 
                 // 【增加保护】如果缓冲区数据过大且一直匹配不到，则强制清空防止堵塞
-                if (_SerialPortReceiveSb.Length > 2048)
+                if (_SerialPortReceiveBuffer.Length > 2048)
                 {
                     CommonTools.Log.Warn(TAG, "缓冲区数据过大且未识别，执行强制清空");
-                    Array.Resize(ref _SerialPortReceiveSb, 0);
+                    Array.Resize(ref _SerialPortReceiveBuffer, 0);
                     return;
                 }
 
-                CommonTools.Log.Debug(TAG, "串口接收到数据内容: " + ByteUtil.Bytes2HexString(_SerialPortReceiveSb));
+                CommonTools.Log.Debug(TAG, "串口接收到数据内容: " + ByteUtil.Bytes2HexString(_SerialPortReceiveBuffer));
 
                 // The reply is decoded according to the type of the last command sent, not by
                 // inspecting the bytes, so _LastSendCommandType must be set before the request is
@@ -247,7 +247,7 @@ private string lastProtocol = "";
                         || _LastSendCommandType == Can.CommandType.ApplicationWriteWrite || _LastSendCommandType == Can.CommandType.ApplicationWriteOnly)
                 {
                     // 验证数据完整性
-                    var applicationProtocol = ApplicationProtocol.Valid(_SerialPortReceiveSb);
+                    var applicationProtocol = ApplicationProtocol.Valid(_SerialPortReceiveBuffer);
                     // Valid returns null while the buffer does not yet hold a complete frame; the
                     // bytes are kept so the next DataReceived call can append the rest and try
                     // again.
@@ -260,14 +260,14 @@ private string lastProtocol = "";
                     CommonTools.Log.Debug(TAG, "*****接收到只是读取的数据内容");
 
                     // 关键：本次处理【成功且匹配】了，现在统一清空缓存，下次重新攒数据
-                    Array.Resize(ref _SerialPortReceiveSb, 0);
+                    Array.Resize(ref _SerialPortReceiveBuffer, 0);
 
                     HandleApplicationCanByteBlock(applicationProtocol);
                 }
                 else if (_LastSendCommandType == Can.CommandType.CustomBytes)
                 {
-                    _Chrysanthemum.HandleData(_SerialPortReceiveSb);
-                    Array.Resize(ref _SerialPortReceiveSb, 0);
+                    _Chrysanthemum.HandleData(_SerialPortReceiveBuffer);
+                    Array.Resize(ref _SerialPortReceiveBuffer, 0);
                 }
                 else
                 {
@@ -543,7 +543,7 @@ private string lastProtocol = "";
             // The receive buffer and lastProtocol are reset before each send so that leftover
             // bytes from an earlier reply are not joined onto the new one, and blocks from the
             // earlier request are not matched to this one.
-            Array.Resize(ref _SerialPortReceiveSb, 0);
+            Array.Resize(ref _SerialPortReceiveBuffer, 0);
             lastProtocol = "";
 
             if (cmd.SendCommand == null)

@@ -912,7 +912,7 @@ namespace MelveRex.Controllers
 				return false;
 			}, (cmd, result) =>
 			{
-				mForm.UpdateUnchargeMosState(state);
+				mForm.UpdateDischargeMosState(state);
 				mForm.runOnUiThread(() => CustomMessageBox.Show(_Translation["set_success"], _Translation["notice"],
 					_Translation["ok"], MessageBoxIcon.Information));
 			}, cmd =>

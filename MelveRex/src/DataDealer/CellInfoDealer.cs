@@ -343,7 +343,7 @@ namespace MelveRex.DataDealer
             // counts as on.
             mForm.UpdateChargeMosState(!"0".Equals(cm));
             var dm = Tools.tools.DictionaryUtil.GetValue(data, INFO_DM_KEY, "0");
-            mForm.UpdateUnchargeMosState(!"0".Equals(dm));
+            mForm.UpdateDischargeMosState(!"0".Equals(dm));
             var lm = Tools.tools.DictionaryUtil.GetValue(data, INFO_LM_KEY, "0");
             mForm.UpdateLimitingState(!"0".Equals(lm));
             var heating = Tools.tools.DictionaryUtil.GetValue(data, INFO_HEATING, "0");

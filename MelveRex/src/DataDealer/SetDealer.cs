@@ -87,7 +87,7 @@ namespace MelveRex.DataDealer
             string valueUn = "";
             data.TryGetValue(DIS_BQ, out valueUn);
             //更新ui
-            mForm.UpdateUnchargeMosState(ENABLED.Equals(valueUn));
+            mForm.UpdateDischargeMosState(ENABLED.Equals(valueUn));
         }
     }
 }

@@ -317,10 +317,10 @@ namespace MelveRex.Views
         }
 
         /// <summary>
-        /// 更新无人使用MOS状态
+        /// 更新放电MOS状态
         /// </summary>
         /// <param name="open"></param>
-        public void UpdateUnchargeMosState(bool open)
+        public void UpdateDischargeMosState(bool open)
         {
             this.runOnUiThread(delegate { LabStateDisChargeMos.Enabled = open; });
         }

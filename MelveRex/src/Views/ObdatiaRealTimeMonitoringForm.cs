@@ -371,9 +371,9 @@ namespace MelveRex.Views
             // Requires setController to have supplied a PluginController beforehand. Otherwise
             // mPluginController is null and this throws. Items are appended without clearing
             // first, so calling this twice duplicates the baud rate and interval entries.
-            foreach (var portName in this.mPluginController.CommunicateMethod.GetBaudrate())
+            foreach (var baudRate in this.mPluginController.CommunicateMethod.GetBaudrate())
             {
-                CbBaudRate.Items.Add(portName);
+                CbBaudRate.Items.Add(baudRate);
             }
 
             CbBaudRate.SelectedItem = this.mPluginController.CommunicateMethod.GetBaudrateDefault();

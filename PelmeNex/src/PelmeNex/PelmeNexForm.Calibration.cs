@@ -256,12 +256,12 @@ namespace PelmeNex
 
         public bool[] GetSpecialString()
         {
-            var isWorkings = new bool[_SpecialStringCheckBoxes.Length];
+            var isSpecial = new bool[_SpecialStringCheckBoxes.Length];
             for (int i = 0; i < _SpecialStringCheckBoxes.Length; i++)
             {
-                isWorkings[i] = _SpecialStringCheckBoxes[i].Checked;
+                isSpecial[i] = _SpecialStringCheckBoxes[i].Checked;
             }
-            return isWorkings;
+            return isSpecial;
         }
 
         public string GetStandardVoltage(int i)

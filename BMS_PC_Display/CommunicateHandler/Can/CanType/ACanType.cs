@@ -14,7 +14,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
     public abstract class ACanType
 
     {
-        private const string TAG = "AOperator";
+        private const string TAG = "ACanType";
         private const int CAN_COMMAND_FAIL = 0;
         private const int CAN_COMMAND_SUCCESS = 1;
         private const char CONNECT_SYMBOL = '-';
@@ -53,7 +53,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
             // The Reserved argument is ignored and zero is always passed. Device type and index
             // are stored only when the open succeeds, so a failed open keeps the previous
             // selection.
-            this._IsOpen = OpenDevice(DeviceType, DeviceInd, CAN_COMMAND_FAIL) == (uint)CAN_COMMAND_SUCCESS;
+            this._IsOpen = OpenDevice(DeviceType, DeviceInd, 0) == (uint)CAN_COMMAND_SUCCESS;
             if (_IsOpen)
             {
                 this._DevType = DeviceType;
@@ -142,7 +142,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
                 {
                     for (uint devInd = 0; devInd < 5; devInd++)
                     {
-                        if (OpenDevice(vci_type.Value, devInd, CAN_COMMAND_FAIL) == (uint)CAN_COMMAND_SUCCESS)
+                        if (OpenDevice(vci_type.Value, devInd, 0) == (uint)CAN_COMMAND_SUCCESS)
                         {
                             CommonTools.Log.Debug(GetOperatorName(), "CAN端口名: " + vci_type.Value + " ,devInd: " + devInd);
                             // The entry has the form "<operator>-<type name>$<index>".

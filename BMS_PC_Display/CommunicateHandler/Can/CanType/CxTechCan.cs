@@ -8,7 +8,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
     /// </summary>
     public class CxTechCan : ACanType
     {
-        private const string TAG = "CxTechOperator";
+        private const string TAG = "CxTechCan";
 
         [DllImport("controlcan_cx.dll")]
         public static extern uint VCI_OpenDevice(uint DeviceType, uint DeviceInd, uint Reserved);

@@ -18,7 +18,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
     /// </summary>
     public class CanApplicationHandler
     {
-        private const string TAG = "CanByteJsonConverter";
+        private const string TAG = "CanApplicationHandler";
         /// <summary>
         /// Block address to converter. Dictionary.Add throws on a second converter for the same
         /// address, so a layout is swapped through ReplaceConverter, not AddConverter.

@@ -250,16 +250,16 @@ namespace EvdaRex.DataDealer
             var info = new[] { "", "" };
             // A missing or unparsable value becomes 0, so the form shows "0" rather than an empty
             // field.
-            double piccData = 0;
+            double voltage = 0;
             var str = string.Empty;
             data.TryGetValue(P_VOL_PUVW, out str);
-            double.TryParse(str, out piccData);
+            double.TryParse(str, out voltage);
             // The raw value is in hundredths; for example 4800 / 100 gives "48". ToString uses the
             // current culture, so the decimal separator can differ between machines.
-            info[0] = (piccData / PV_COEFFICIENT).ToString(); 
+            info[0] = (voltage / PV_COEFFICIENT).ToString(); 
             data.TryGetValue(P_VOL_PUVWR, out str);
-            double.TryParse(str, out piccData);
-            info[1] = (piccData / PV_COEFFICIENT).ToString(); 
+            double.TryParse(str, out voltage);
+            info[1] = (voltage / PV_COEFFICIENT).ToString(); 
 
             mForm.ShowPUVWData(info);
         }
@@ -271,17 +271,17 @@ namespace EvdaRex.DataDealer
         private void ParsePOVW(Dictionary<string, string> data)
         {
             var info = new[] { "", "" };
-            double piccData = 0;
+            double voltage = 0;
             var str = string.Empty;
             data.TryGetValue(P_VOL_POVW, out str);
             // The TryParse result is ignored, so bad text is shown as 0 and the device value is
             // not surfaced.
-            double.TryParse(str, out piccData);
+            double.TryParse(str, out voltage);
             // Same scaling as the undervoltage pair: 5840 becomes "58.4".
-            info[0] = (piccData / PV_COEFFICIENT).ToString();  
+            info[0] = (voltage / PV_COEFFICIENT).ToString();  
             data.TryGetValue(P_VOL_POVWR, out str);
-            double.TryParse(str, out piccData);
-            info[1] = (piccData / PV_COEFFICIENT).ToString();  
+            double.TryParse(str, out voltage);
+            info[1] = (voltage / PV_COEFFICIENT).ToString();  
 
             mForm.ShowPOVWData(info);
         }

@@ -249,7 +249,7 @@ namespace EvraRen.Controller
             }
             // Length field value 6 covers the protocol byte, the 1-byte confirm and the 4-byte
             // pack count.
-            byte[] lenBytes = ByteUtil.Int2LittleDian(1 + 5);
+            byte[] lenBytes = ByteUtil.Int2LittleEndian(1 + 5);
             _byteList.AddRange(lenBytes);
             _byteList.Add(UPDATE_REQUEST_PROTOCOL);
             _byteList.AddRange(UPDATE_REQUEST_CONFIRM);
@@ -257,7 +257,7 @@ namespace EvraRen.Controller
             // partial, so 3. An empty file gives 0.
             _downloadFileTotalCount = fileSize % PER_PACK_BYTE_SIZE == 0 ? (int)(fileSize / PER_PACK_BYTE_SIZE) : (int)(fileSize / PER_PACK_BYTE_SIZE) + 1;
             CommonTools.Log.Debug("固件升级", "_downloadFileTotalCount: " + _downloadFileTotalCount);
-            byte[] totalFileLenBytes = ByteUtil.Int2LittleDian(_downloadFileTotalCount);
+            byte[] totalFileLenBytes = ByteUtil.Int2LittleEndian(_downloadFileTotalCount);
             _byteList.AddRange(totalFileLenBytes);
             // The CRC covers the length, protocol, confirm and pack count. The start byte and the
             // storage address bytes are not included.
@@ -379,13 +379,13 @@ namespace EvraRen.Controller
 
             // Length value = protocol byte + 4-byte pack index + payload + 2 bytes. A full
             // 512-byte pack gives 519.
-            byte[] lenBytes = ByteUtil.Int2LittleDian(1 + 4 + fileBinaryBytes.Length + 2);
+            byte[] lenBytes = ByteUtil.Int2LittleEndian(1 + 4 + fileBinaryBytes.Length + 2);
             _byteList.AddRange(lenBytes);
             _byteList.Add(FILE_SEND_PROTOCOL);
 
-            byte[] fileSeperationsIndexBytes = ByteUtil.Int2LittleDian(_downloadFileSeperationIndex);  //包序号
+            byte[] fileSeperationsIndexBytes = ByteUtil.Int2LittleEndian(_downloadFileSeperationIndex);  //包序号
             _byteList.AddRange(fileSeperationsIndexBytes);
-            byte[] contentLengthBytes = ByteUtil.Int2LittleDian(fileBinaryBytes.Length); //文件内容长度
+            byte[] contentLengthBytes = ByteUtil.Int2LittleEndian(fileBinaryBytes.Length); //文件内容长度
             _byteList.AddRange(contentLengthBytes);
             _byteList.AddRange(fileBinaryBytes);
             // The CRC covers every field after the addresses and ends the frame. It must be
@@ -766,25 +766,25 @@ namespace EvraRen.Controller
 
             using (FileStream fsr = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
-                int xda = 0xFFFF;
-                int gpolynomial = 0xA001;
+                int crc = 0xFFFF;
+                int polynomial = 0xA001;
                 int d;
                 while ((d = fsr.ReadByte()) != -1)
                 {
-                    xda = xda ^ d;
+                    crc = crc ^ d;
                     for (int i = 0; i < 8; i++)
                     {
-                        if ((xda & 0x01) == 0x01)
+                        if ((crc & 0x01) == 0x01)
                         {
-                            xda = (xda >> 1) ^ gpolynomial;
+                            crc = (crc >> 1) ^ polynomial;
                         }
                         else
                         {
-                            xda = xda >> 1;
+                            crc = crc >> 1;
                         }
                     }
                 }
-                return xda;
+                return crc;
             }
         }
 

@@ -15,7 +15,7 @@ namespace EvraRen.Utils
         /// <summary>
         /// int转2字节小端(低字节在前)
         /// </summary>
-        public static byte[] Int2LittleDian(int value)
+        public static byte[] Int2LittleEndian(int value)
         {
             return new byte[] { (byte)value, (byte)(value >> 8) };
         }
@@ -23,7 +23,7 @@ namespace EvraRen.Utils
         /// <summary>
         /// uint转4字节大端(高字节在前)
         /// </summary>
-        public static byte[] UInt32ToBigDian(uint value)
+        public static byte[] UInt32ToBigEndian(uint value)
         {
             return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }

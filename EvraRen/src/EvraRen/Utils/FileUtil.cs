@@ -186,7 +186,7 @@ namespace EvraRen.Utils
             // 4..7 are filled in below.
             byte[] appendTailBytes = new byte[] { 0x10, 0x03, 0xAA, 0xAA, 0, 0, 0, 0, 0x55, 0x55, 0x55, 0x55 };
             // The CRC is taken over the file without any tail and placed big-endian at offset 4.
-            Buffer.BlockCopy(ByteUtil.UInt32ToBigDian(Crc32Util.GetFileCRC32(filePath)), 0, appendTailBytes, 4, 4);
+            Buffer.BlockCopy(ByteUtil.UInt32ToBigEndian(Crc32Util.GetFileCRC32(filePath)), 0, appendTailBytes, 4, 4);
             return appendTailBytes;
         }
 

@@ -10,7 +10,7 @@ using System.Text;
 using Tools.Command.Cmd2;
 using CommonTools;
 using static Tools.Command.Cmd2.PriorityCommand;
-using static CommonTools.CommonTools;
+using static PelmeNex.Constants.CalibrationType;
 
 namespace PelmeNex.Handler
 {

@@ -21,7 +21,7 @@ namespace PelmeNex.Views
         /// <summary>
         /// The value is in milliseconds: 5000 closes the dialog 5 s after it appears.
         /// </summary>
-        private const int CLOSED_SECONDS = 5000;
+        private const int AUTO_CLOSE_MILLISECONDS = 5000;
         private System.Timers.Timer _closedTimer;
         public static DialogResult CustomShow()
         {
@@ -52,7 +52,7 @@ namespace PelmeNex.Views
             this.VisibleChanged += TestResultDialog_VisibleChanged;
             this.StartPosition = FormStartPosition.CenterScreen;
             _closedTimer = new System.Timers.Timer();
-            _closedTimer.Interval = CLOSED_SECONDS;
+            _closedTimer.Interval = AUTO_CLOSE_MILLISECONDS;
             // Fires once per showing; VisibleChanged starts it again each time the dialog appears.
             _closedTimer.AutoReset = false;
             _closedTimer.Elapsed += _closedTimer_Elapsed;

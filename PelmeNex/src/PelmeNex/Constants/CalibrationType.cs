@@ -1,8 +1,8 @@
-namespace CommonTools {
+namespace PelmeNex.Constants {
     /// <summary>
     /// 校准类型 (NormalModeHandler.CmdType)
     /// </summary>
-    internal static class CommonTools {
+    internal static class CalibrationType {
         // 电压电流同时校准
         public const int CALIBRATION_VOLTAGE = 0;
         // 电压校准 (单串或全部)
