@@ -71,13 +71,13 @@ namespace BMS_PC_Display.CommunicateHandler.Can
                 // follow-up write.
                 if (canResult.CommandType == CommandType.ApplicationWriteOnly)
                 {
-                    buffer = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 101, CanApplicationHandler.ConstructWriteBytes(canResult.WriteConverterList));
+                    buffer = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_WRITE, CanApplicationHandler.ConstructWriteBytes(canResult.WriteConverterList));
                     // Cleared so a later WriteRead can never resend an older write list.
                     _WriteConverterCacheList = null;
                 }
                 else
                 {
-                    buffer = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 100, canResult.ReadBytes);
+                    buffer = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_READ, canResult.ReadBytes);
                     _WriteConverterCacheList = canResult.WriteConverterList;
                 }
                 CommonTools.Log.Debug(TAG, "协议字段: " + lastProtocol + " ,发送字符串数据: " + (string)sendCommand + " ,数据类型是: " + canResult.CommandType.ToString() + " ,发送的字节内容: " + ByteUtil.Bytes2HexString(buffer));
@@ -193,7 +193,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can
                 {
                     CommonTools.Log.Debug(TAG, "*****读取了之前的数据, 现在把需要写入的数据发送给bms");
                     _LastSendCommandType = CommandType.ApplicationWriteWrite;
-                    byte[] content = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 101, CanApplicationHandler.ConstructWriteBytes(_WriteConverterCacheList));
+                    byte[] content = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_WRITE, CanApplicationHandler.ConstructWriteBytes(_WriteConverterCacheList));
                     CommonTools.Log.Debug(TAG, "*****写数据中的实际发送数据内容:  " + ByteUtil.Bytes2HexString(content));
                     _ProtocolHandler.SendData(content);
                     return;

@@ -356,7 +356,7 @@ private string lastProtocol = "";
                     CommonTools.Log.Debug(TAG, "*****读取了之前的数据, 现在把需要写入的数据发送给bms");
                     _LastSendCommandType = Can.CommandType.ApplicationWriteWrite;
 
-                    byte[] bytes = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 101, CanApplicationHandler.ConstructWriteBytes(_WriteConverterCacheList));
+                    byte[] bytes = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_WRITE, CanApplicationHandler.ConstructWriteBytes(_WriteConverterCacheList));
 
                     // The 50 ms pause runs on the serial receive thread, so no further
                     // DataReceived processing happens during it.
@@ -572,12 +572,12 @@ private string lastProtocol = "";
                 // the write-read second step.
                 if (canRequest.CommandType == Can.CommandType.ApplicationWriteOnly)
                 {
-                    values = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 101,CanApplicationHandler.ConstructWriteBytes(canRequest.WriteConverterList));
+                    values = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_WRITE,CanApplicationHandler.ConstructWriteBytes(canRequest.WriteConverterList));
                     _WriteConverterCacheList = null;
                 }
                 else
                 {
-                    values = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, 100, canRequest.ReadBytes);
+                    values = ApplicationProtocol.Build(Global.EnergyStorageDeviceAddress, ApplicationProtocol.FUNC_CODE_READ, canRequest.ReadBytes);
                     _WriteConverterCacheList = canRequest.WriteConverterList;
                 }
 

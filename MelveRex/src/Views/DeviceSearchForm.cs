@@ -1,4 +1,5 @@
 using BMS_PC_Display.CommunicateHandler.Can;
+using BMS_PC_Display.CommunicateHandler.Can.Application;
 using BMS_PC_Display.Core;
 using CommonTools;
 using CommonTools.Utils;
@@ -388,11 +389,11 @@ namespace MelveRex.Views
             {
                 return false;
             }
-            if (resData[1] != 100)
+            if (resData[1] != ApplicationProtocol.FUNC_CODE_READ)
             {
                 return false;
             }
-            if (resData[2] != 16)
+            if (resData[2] != (byte)BytesAddressEnum.DeviceAddress)
             {
                 return false;
             }
@@ -533,8 +534,8 @@ namespace MelveRex.Views
 
             var command = ApplicationProtocol.Build(
                 MinSearchAddressQueryAddress,
-                100,
-                new byte[] { 69 });
+                ApplicationProtocol.FUNC_CODE_READ,
+                new byte[] { SearchStartAddressParser.MinSearchAddressRegister });
             _HostForm.SetCurrentEnergyStorageDeviceAddress(MinSearchAddressQueryAddress);
             Log.Debug(TAG, $"读取最小搜索地址");
             _HostForm.SendPriorityCommand(new PriorityCommand(
@@ -585,7 +586,7 @@ namespace MelveRex.Views
 
             _HostForm.SetCurrentEnergyStorageDeviceAddress(remoteAddress);
 
-            var command = ApplicationProtocol.Build(remoteAddress, 100, new byte[] { 16 });
+            var command = ApplicationProtocol.Build(remoteAddress, ApplicationProtocol.FUNC_CODE_READ, new byte[] { (byte)BytesAddressEnum.DeviceAddress });
 
             Log.Debug(TAG, $"执行储能485命令, 地址={currentRemoteAddress}, 尝试次数={attempt}, 超时={timeout}ms");
             // 为什么加入优先命令

@@ -47,7 +47,7 @@ namespace PelmeNex
         public string[] GetIniTemperature()
         {
             // Eight temperature channels are read here, independent of VOLTAGE_STRINGS_COUNT.
-            var ts = new string[8];
+            var ts = new string[TEMPERATURE_STRINGS_COUNT];
             for (int i = 0; i < ts.Length; i++)
             {
                 ts[i] = _iniFile.IniReadValue(INI_SECTION_TEMPERATURES_KEY, string.Format("{0}{1}", TEMPERATURE_KEY_PREFIX, i));
@@ -57,8 +57,7 @@ namespace PelmeNex
 
         public string GetIniCurrent()
         {
-            var c0 = _iniFile.IniReadValue(INI_SECTION_CURRENTS_KEY, "current0");
-            return c0;
+            return _iniFile.IniReadValue(INI_SECTION_CURRENTS_KEY, "current0");
         }
 
         /// <summary>

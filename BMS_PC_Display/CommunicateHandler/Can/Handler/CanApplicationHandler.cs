@@ -1512,13 +1512,13 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             byte[] data;
             if (dic.ContainsKey("RW") && "1".Equals(dic["RW"]))
             {
-                kind = 0x65;
+                kind = ApplicationProtocol.FUNC_CODE_WRITE;
                 dic.Remove("RW");
                 data = ConstructWriteByteData(dic);
             }
             else
             {
-                kind = 0x64;
+                kind = ApplicationProtocol.FUNC_CODE_READ;
                 dic.Remove("RW");
                 data = ConstructReadByteData(dic);
             }

@@ -163,7 +163,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
                     CommonTools.Log.Debug(TAG, "将缓存队列中的数据发送到对端, communicationVersion: " + _CommunicationVersion + "data: " + _SendByteList.ToArray().Bytes2HexString());
                     // Version 10 sends one slice of at most 8 bytes and waits for the reply before
                     // the next; e.g. 20 bytes go out as 8, 8 and 4 across three round trips.
-                    if (_CommunicationVersion == 10)
+                    if (_CommunicationVersion == (int) ChangeVersionUpdateModel.ChangeVersionUpdateModelV1)
                     {
                         // ******************v1通信版本1********************
                         int nextSendLength = _SendByteList.Count - _SendBytePosition >= 8 ? 8 : _SendByteList.Count - _SendBytePosition;
@@ -620,7 +620,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.Handler
             else if (_UpdateHandleReceive != null && _UpdateHandleReceive(id, data))
             {
                 // 解析自定义指令(或自定义指令回令)
-                if (_CommunicationVersion == 10)
+                if (_CommunicationVersion == (int) ChangeVersionUpdateModel.ChangeVersionUpdateModelV1)
                 {
                     // v1通信版本1
                     int nextSendLength = _SendByteList.Count - _SendBytePosition >= 8 ? 8 : _SendByteList.Count - _SendBytePosition;

@@ -5,6 +5,7 @@ using PelmeNex.Handler;
 using PelmeNex.Utils;
 using Tools;
 using Tools.Command.Cmd2;
+using static PelmeNex.Constants.CalibrationType;
 
 namespace PelmeNex.Controllers {
 
@@ -138,13 +139,13 @@ namespace PelmeNex.Controllers {
         /// sensor.
         /// </summary>
         public void StartCalibrateSingleTemperature(int index) {
-            _normalModeHandler.CmdType = 3;
+            _normalModeHandler.CmdType = CALIBRATION_TEMPERATURE;
             _normalModeHandler.SetCalibrateIndex(index);
             _normalModeHandler.Start();
         }
 
         public void StartCalibrateSingleVoltage(int index) {
-            _normalModeHandler.CmdType = 1;
+            _normalModeHandler.CmdType = CALIBRATION_VOLTAGE_SINGLE;
             _normalModeHandler.SetCalibrateIndex(index);
             _normalModeHandler.Start();
         }
@@ -153,8 +154,8 @@ namespace PelmeNex.Controllers {
         /// Index -1 means every cell, matching CALIBVOLTAGE_RATION_INDEX_ALL in StringInfo.
         /// </summary>
         public void StartCalibrateAllVoltages() {
-            _normalModeHandler.CmdType = 1;
-            _normalModeHandler.SetCalibrateIndex(-1);
+            _normalModeHandler.CmdType = CALIBRATION_VOLTAGE_SINGLE;
+            _normalModeHandler.SetCalibrateIndex(CALIBRATE_ALL_STRING_INDEX);
             _normalModeHandler.Start();
         }
 
@@ -162,13 +163,13 @@ namespace PelmeNex.Controllers {
         /// CmdType 0 calibrates voltages and current together over all cells.
         /// </summary>
         public void StartCalibrateVoltagesAndCurrents() {
-            _normalModeHandler.SetCalibrateIndex(-1);
-            _normalModeHandler.CmdType = 0;
+            _normalModeHandler.SetCalibrateIndex(CALIBRATE_ALL_STRING_INDEX);
+            _normalModeHandler.CmdType = CALIBRATION_VOLTAGE;
             _normalModeHandler.Start();
         }
 
         internal void StartCalibrateCurrent() {
-            _normalModeHandler.CmdType = 2;
+            _normalModeHandler.CmdType = CALIBRATION_CURRENT;
             _normalModeHandler.SetCalibrateIndex(0);
             _normalModeHandler.Start();
         }
@@ -246,7 +247,7 @@ namespace PelmeNex.Controllers {
         /// handler.
         /// </summary>
         internal void SetCurrentOffset(string currentOffset) {
-            _normalModeHandler.CmdType = 4;
+            _normalModeHandler.CmdType = CALIBRATION_CURRENT_OFFSET;
             _normalModeHandler.Start();
         }
     }

@@ -997,14 +997,14 @@ namespace PelmeNex.Handler
             int specialStringCount = _testStringInfo.AdStringCount;
 
             // 上限
-            int endIndex = 15 + specialStringCount;
+            int endIndex = StringInfo.ADC_COEFFI_STRING_START_INDEX + specialStringCount;
 
             // stringIndex 15 ~ endIndex-1表示具体的Index, stringIndex==-1表示校正所有的特殊串
-            if (stringIndex < 15 || stringIndex >= endIndex)
+            if (stringIndex < StringInfo.ADC_COEFFI_STRING_START_INDEX || stringIndex >= endIndex)
             {
                 // -1 falls outside the range but is still allowed, because it means calibrate
                 // every special string.
-                if(stringIndex != -1)
+                if(stringIndex != StringInfo.CALIBVOLTAGE_RATION_INDEX_ALL)
                 {
                     return "";
                 }
@@ -1020,27 +1020,27 @@ namespace PelmeNex.Handler
             StringBuilder resultBuilder = new StringBuilder();
             resultBuilder.Append("{\"protocol\":\"P_SYS_CFG\",\"RW\":1");
 
-            if(stringIndex == -1)
+            if(stringIndex == StringInfo.CALIBVOLTAGE_RATION_INDEX_ALL)
             {
                 // Wire keys are zero-based from the first special string. Index 15 is sent as
                 // adCcoeffi0 and index 17 as adCcoeffi2.
-                for (int i = 15; i < endIndex; ++i)
+                for (int i = StringInfo.ADC_COEFFI_STRING_START_INDEX; i < endIndex; ++i)
                 {
                     resultBuilder.Append(SINGLE_ADC_COEFFICI_COMMAND
-                        .Replace("{value1}", (i - 15).ToString())
-                        .Replace("{value2}", adCcoefficient[i - 15].ToString()));
+                        .Replace("{value1}", (i - StringInfo.ADC_COEFFI_STRING_START_INDEX).ToString())
+                        .Replace("{value2}", adCcoefficient[i - StringInfo.ADC_COEFFI_STRING_START_INDEX].ToString()));
 
                     // The view is indexed by absolute string position, while the coefficient array
                     // is indexed from 0.
-                    _form.UpdateVoltageDiffByIndex(i, adCcoefficient[i - 15]);
+                    _form.UpdateVoltageDiffByIndex(i, adCcoefficient[i - StringInfo.ADC_COEFFI_STRING_START_INDEX]);
                 }
             } else
             {
                 resultBuilder.Append(SINGLE_ADC_COEFFICI_COMMAND
-                        .Replace("{value1}", (stringIndex - 15).ToString())
-                        .Replace("{value2}", adCcoefficient[stringIndex - 15].ToString()));
+                        .Replace("{value1}", (stringIndex - StringInfo.ADC_COEFFI_STRING_START_INDEX).ToString())
+                        .Replace("{value2}", adCcoefficient[stringIndex - StringInfo.ADC_COEFFI_STRING_START_INDEX].ToString()));
 
-                _form.UpdateVoltageDiffByIndex(stringIndex, adCcoefficient[stringIndex - 15]);
+                _form.UpdateVoltageDiffByIndex(stringIndex, adCcoefficient[stringIndex - StringInfo.ADC_COEFFI_STRING_START_INDEX]);
             }
 
 
@@ -1063,7 +1063,7 @@ namespace PelmeNex.Handler
             {
                 // A zero test voltage would divide by zero below, so the whole calculation is
                 // abandoned and null is returned.
-                if (_testStringInfo.StringVoltages[i + 15] == 0)
+                if (_testStringInfo.StringVoltages[i + StringInfo.ADC_COEFFI_STRING_START_INDEX] == 0)
                 {
                     _form.AppendNotice("adCcoefficient " + i.ToString() + " 系数为 0");
                     return null;
@@ -1072,7 +1072,7 @@ namespace PelmeNex.Handler
                 // New coefficient = standard × old coefficient / test, using integer division. For
                 // example, 3300 × 1000 / 3250 gives 1015. The product is computed in int before
                 // the division.
-                results[i] = _standardStringInfo.StringVoltages[i + 15] * _testStringInfo.AdCcoefficents[i] / _testStringInfo.StringVoltages[i + 15];
+                results[i] = _standardStringInfo.StringVoltages[i + StringInfo.ADC_COEFFI_STRING_START_INDEX] * _testStringInfo.AdCcoefficents[i] / _testStringInfo.StringVoltages[i + StringInfo.ADC_COEFFI_STRING_START_INDEX];
             }
 
             return results;

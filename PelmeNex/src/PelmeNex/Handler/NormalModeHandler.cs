@@ -568,7 +568,7 @@ namespace PelmeNex.Handler
 
                     // -1 means calibrate all strings. Resistance-sampling bits are skipped because
                     // they get no voltage correction.
-                    if (_testStringInfo.CalibrateIndex == -1)
+                    if (_testStringInfo.CalibrateIndex == CALIBRATE_ALL_STRING_INDEX)
                     {
                         for (int i = 0; i < _testStringInfo.StringCount; i++)
                         {
@@ -676,7 +676,7 @@ namespace PelmeNex.Handler
                     }
 
                     _form.AppendNotice("校准特殊板的电压....");
-                    if (_testStringInfo.CalibrateIndex == -1)
+                    if (_testStringInfo.CalibrateIndex == CALIBRATE_ALL_STRING_INDEX)
                     {
                         _form.AppendNotice("校准特殊板的所有电压");
                         _StateMachine.Fire(Trigger.SetExchangeBatterySpecialBoard);
@@ -772,7 +772,7 @@ namespace PelmeNex.Handler
 
                     sb.AppendLine("{\"protocol\":\"calibrate\",\"RW\":1");
 
-                    if (_testStringInfo.CalibrateIndex == -1)
+                    if (_testStringInfo.CalibrateIndex == CALIBRATE_ALL_STRING_INDEX)
                     {
                         for (int i = 0; i < _testStringInfo.StringCount; i++)
                         {
@@ -1717,10 +1717,10 @@ namespace PelmeNex.Handler
         private string ConstructAdCcoeffiCommand(int stringIndex)
         {
             int adStringNumber = _testStringInfo.AdStringCount;
-            int indexRange = 15 + adStringNumber;
+            int indexRange = StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX + adStringNumber;
             // The upper bound check uses '>=' against 15 + count, because an index equal to
             // indexRange lies one past the end of the coefficient array.
-            if (stringIndex < 15 || stringIndex >= indexRange)
+            if (stringIndex < StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX || stringIndex >= indexRange)
             {
                 // 不为全部校准模式
                 if (stringIndex != CALIBRATE_ALL_STRING_INDEX)
@@ -1742,22 +1742,22 @@ namespace PelmeNex.Handler
             {
                 // Coefficient keys are numbered from 0 (adCcoeffi0, adCcoeffi1, ...), while the UI
                 // row uses the absolute string index i.
-                for (int i = 15; i < indexRange; i++)
+                for (int i = StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX; i < indexRange; i++)
                 {
                     sb.Append(SINGLE_ADC_COEFFICI_COMMAND
-                        .Replace("{value1}", "" + (i - 15))
-                        .Replace("{value2}", adcCoeffci[i - 15] + ""));
+                        .Replace("{value1}", "" + (i - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX))
+                        .Replace("{value2}", adcCoeffci[i - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX] + ""));
 
-                    _form.UpdateVoltageDiffByIndex(i, adcCoeffci[i - 15]);
+                    _form.UpdateVoltageDiffByIndex(i, adcCoeffci[i - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX]);
                 }
             }
             else
             {
                 sb.Append(SINGLE_ADC_COEFFICI_COMMAND
-                        .Replace("{value1}", "" + (stringIndex - 15))
-                        .Replace("{value2}", adcCoeffci[stringIndex - 15] + ""));
+                        .Replace("{value1}", "" + (stringIndex - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX))
+                        .Replace("{value2}", adcCoeffci[stringIndex - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX] + ""));
 
-                _form.UpdateVoltageDiffByIndex(stringIndex, adcCoeffci[stringIndex - 15]);
+                _form.UpdateVoltageDiffByIndex(stringIndex, adcCoeffci[stringIndex - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX]);
             }
 
             sb.Append("}");
@@ -1779,7 +1779,7 @@ namespace PelmeNex.Handler
             {
                 // A zero measured voltage would make the division below throw, so it is reported
                 // and the whole computation returns null.
-                if (_testStringInfo.StringVoltages[i + 15] == 0)
+                if (_testStringInfo.StringVoltages[i + StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX] == 0)
                 {
                     _form.AppendNotice("adCcoefficient " + i + " 系数为 0");
                     return null;
@@ -1788,7 +1788,7 @@ namespace PelmeNex.Handler
                 // voltage. Example: reference 3300, measured 3000, coefficient 1000 gives 3300 *
                 // 1000 / 3000 = 1100. The multiplication runs before the integer division so the
                 // fraction is not lost to truncation.
-                adcCoefficient[i] = _standardStringInfo.StringVoltages[i + 15] * _testStringInfo.AdCcoefficents[i] / _testStringInfo.StringVoltages[i + 15];
+                adcCoefficient[i] = _standardStringInfo.StringVoltages[i + StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX] * _testStringInfo.AdCcoefficents[i] / _testStringInfo.StringVoltages[i + StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX];
             }
             return adcCoefficient;
         }

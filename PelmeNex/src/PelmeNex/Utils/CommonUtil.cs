@@ -116,7 +116,7 @@ namespace PelmeNex.Utils
                         // of a difference. AdCcoefficents is read at index 0 or 1. Integer
                         // division truncates: 3300 * 1000 / 3250 = 1015. A zero test voltage
                         // throws DivideByZeroException.
-                        return standard.StringVoltages[index] * test.AdCcoefficents[index - 15] / test.StringVoltages[index];
+                        return standard.StringVoltages[index] * test.AdCcoefficents[index - StringInfoWithCoeffi.ADC_COEFFI_STRING_START_INDEX] / test.StringVoltages[index];
                     }
                 }
             }
@@ -145,7 +145,7 @@ namespace PelmeNex.Utils
                 {
                     // Like CalcVoltageDiffWithCoeffi, this scales cells 15 and 16 only when
                     // isStorageEnergy is false.
-                    return standard.StringVoltages[index] * test.AdCcoefficents[index - 15] / test.StringVoltages[index];
+                    return standard.StringVoltages[index] * test.AdCcoefficents[index - StringInfo.ADC_COEFFI_STRING_START_INDEX] / test.StringVoltages[index];
                 }
             }
             return standard.StringVoltages[index] - test.StringVoltages[index];
