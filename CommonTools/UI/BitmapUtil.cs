@@ -63,8 +63,8 @@ namespace CommonTools.UI
             float nPercentW = 0;
             float nPercentH = 0;
 
-            nPercentW = (float)((float)size.Width / (float)sourceWidth);
-            nPercentH = (float)((float)size.Height / (float)sourceHeight);
+            nPercentW = (float)size.Width / sourceWidth;
+            nPercentH = (float)size.Height / sourceHeight;
 
             // The smaller ratio makes both sides fit. A 64x32 source gives ratios 0.5 and 1.0, so
             // the result is 32x16.
@@ -79,14 +79,14 @@ namespace CommonTools.UI
             int destHeight = (int)(sourceHeight * nPercent);
 
             Bitmap b = new Bitmap(destWidth, destHeight);
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             // The caller owns the returned bitmap. The source image is left undisposed.
             g.Dispose();
 
-            return (Image)b;
+            return b;
         }
     }
 }

@@ -256,10 +256,10 @@ namespace FenvoNo
                 // every record.
                 if (this.PbExRuntimeHistory.Maximum != max)
                 {
-                    this.PbExRuntimeHistory.Maximum = (int)max;
+                    this.PbExRuntimeHistory.Maximum = max;
                 }
                 this.PbExRuntimeHistory.Text = value + "/" + max;
-                PbExRuntimeHistory.Value = (int)value;
+                PbExRuntimeHistory.Value = value;
                 this.PbExRuntimeHistory.Refresh();
             });
         }
@@ -290,10 +290,10 @@ namespace FenvoNo
 
                 if (this.PbExWarnHistory.Maximum != max)
                 {
-                    this.PbExWarnHistory.Maximum = (int)max;
+                    this.PbExWarnHistory.Maximum = max;
                 }
                 this.PbExWarnHistory.Text = value + "/" + max;
-                this.PbExWarnHistory.Value = (int)value;
+                this.PbExWarnHistory.Value = value;
                 this.PbExWarnHistory.Refresh();
             });
         }

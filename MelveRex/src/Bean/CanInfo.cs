@@ -21,8 +21,7 @@ namespace MelveRex.Bean
         {
 		    // Returns the shared static array, so a caller that writes into it changes the list
 		    // for everyone.
-		    string[] _barud = CAN_BAUDRATE;
-		    return _barud;
+		    return CAN_BAUDRATE;
         }
 
         public object GetBaudrateDefault()

@@ -427,8 +427,7 @@ namespace MelveRex.Views
             Global.EnergyStorageAddressList.Sort((x, y) => x.CompareTo(y));
             foreach (var address in Global.EnergyStorageAddressList)
             {
-                var found = (int)address;
-                _HostForm.AddEnergyStorageDeviceAddress(found);
+                _HostForm.AddEnergyStorageDeviceAddress(address);
             }
 
             // When units were found the form selects the lowest one and closes. When none were
@@ -592,7 +591,7 @@ namespace MelveRex.Views
             // 为什么加入优先命令
             // 查找设备时，前一次请求的设备应答可能晚于下一次请求到达，设备应答可能会匹配成功到下一个，影响下一个地址的在离线状态
             _HostForm.SendPriorityCommand(new PriorityCommand(
-                (object)command,
+                command,
                 ThirdAttemptAddressTimeoutStep,
                 TAG,
                 result => IsSearchResultMatch(result, currentRemoteAddress),

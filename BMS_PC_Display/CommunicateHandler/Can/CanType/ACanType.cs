@@ -189,7 +189,7 @@ namespace BMS_PC_Display.CommunicateHandler.Can.CanType
                         var data = new byte[obj.DataLen];
                         for (int index = 0; index < data.Length; index++)
                         {
-                            data[index] = (byte)obj.Data[index];
+                            data[index] = obj.Data[index];
                         }
                         _CanProtocolHandler.HandleData(obj.ID, data);
                     }

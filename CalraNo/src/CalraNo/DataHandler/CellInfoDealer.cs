@@ -189,7 +189,7 @@ namespace CalraNo.DataHandler
                 // Column 1 is overwritten with the address: always 0 for exchange products, the
                 // device address for storage ones. This assumes the INI defines at least two
                 // columns.
-                targetData[1] = 0.ToString() + "";
+                targetData[1] = "0";
                 mForm.AddDataGridViewRowData(targetData);
                 // One file per day per cell count, e.g. "2024-05-01-16S.xls"; storage files also
                 // include the language, since their headers differ.

@@ -346,8 +346,7 @@ namespace EvraRen.Controller
                 CommonTools.Log.Debug("固件升级", "读取文件二进制, _downloadFileSeperationIndex: " + _downloadFileSeperationIndex + " ,PER_PACK_BYTE_SIZE: " + PER_PACK_BYTE_SIZE + " ,index: " + _downloadFileSeperationIndex * PER_PACK_BYTE_SIZE);
                 // Returns an empty array once the stream is exhausted. That empty pack is the
                 // signal that ends the serial transfer.
-                byte[] receiveBytes = _binaryReader.ReadBytes(PER_PACK_BYTE_SIZE);
-                return receiveBytes;
+                return _binaryReader.ReadBytes(PER_PACK_BYTE_SIZE);
             }
             catch (Exception ex)
             {
