@@ -1078,7 +1078,7 @@ namespace MelveRex.Controllers
 		}
 
 		/// <summary>
-		/// 新增此接口，防止信号问题或主程序问题，导致轮询界面自动开启了监控(2025.11.1,COD-4)
+		/// 防止信号问题或主程序问题，导致轮询界面自动开启了监控
 		/// </summary>
 		/// <param name="state"></param>
 		public bool StartMonitoring(bool state)

@@ -23,7 +23,7 @@ namespace MelveRex.DataDealer
         private const string FIRMWARE_KEY = "firmware";
 
         /// <summary>
-        /// The value is seconds since the 1970 epoch, counted in local time.
+        /// The value is seconds since the 1970 epoch (UTC, the board clock), shown in local time.
         /// </summary>
         private const string LAST_UPDATE_TIME_KEY = "otaTime";
 

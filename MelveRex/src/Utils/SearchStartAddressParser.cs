@@ -18,7 +18,7 @@ namespace MelveRex.Utils
         private const byte ReadFunctionCode = 0x64;
 
         /// <summary>
-        /// 最短响应长度：地址(1) + 功能码(1) + 寄存器(1) + 长度高(1) + 长度低(1) + 值(1) = 6
+        /// 最短响应长度：地址(1) + 功能码(1) + 寄存器(1) + 长度低(1) + 长度高(1) + 值(1) = 6
         /// </summary>
         private const int MinResponseLength = 6;
 
