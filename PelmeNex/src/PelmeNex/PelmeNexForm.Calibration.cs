@@ -484,7 +484,7 @@ namespace PelmeNex
                 // not checked at all.
                 if (index >= _volDiffTextBoxes.Length)
                 {
-                    TbNotice.AppendText("    " + "索引超范围" + "\r\n");
+                    AppendNotice("索引超范围");
                     return;
                 }
                 _volDiffTextBoxes[index].Text = voltage.ToString();
