@@ -171,12 +171,16 @@ namespace BMS.Tests
             Assert.Equal("参数设置成功", Click("discharge_cut_off_soc_btn_write"));
             Enter("mTb_HST", "5");
             Assert.Equal("参数设置成功", Click("mBtn_HST_Write"));
+            Enter("mTB_CLT_D", "300");   // a delay of 1-60000 like the others, not a signed byte
+            Call(View<TextBox>("mTB_CLT_D"), "OnLeave", EventArgs.Empty);
+            Assert.Equal("参数设置成功", Click("mBtn_CLTD_Write"));
             Assert.Equal(new[]
             {
                 "{\"protocol\":\"P_VOL\",\"RW\":1,\"COV\":\"3660\"}",
                 "{\"protocol\":\"P_W_VOL\",\"RW\":1,\"POV_W\":\"5480\"}",
                 "{\"protocol\":\"P_SOC\",\"RW\":1,\"P_SOC_CUT_OFF\":\"8\"}",
                 "{\"protocol\":\"P_T\",\"RW\":1,\"HST\":\"5\"}",
+                "{\"protocol\":\"P_T\",\"RW\":1,\"CLT_D\":\"300\"}",
             }, Sent);
 
             Enter("charge_recovery_soc_input_field", "");

@@ -169,9 +169,7 @@ namespace EvdaRex
             inputHandler.AttachInt8Handler(mTB_CLTWR);
             inputHandler.AttachInt8Handler(mTB_CLT);
             inputHandler.AttachInt8Handler(mTB_CLTR);
-            // This delay field is handled as a signed 8-bit temperature and not with the 1 to
-            // 60000 integer rule used for the other delays.
-            inputHandler.AttachInt8Handler(mTB_CLT_D);
+            inputHandler.AttachIntegerOnlyHandler(mTB_CLT_D, 1, 60000);
             inputHandler.AttachInt8Handler(mTB_DLTW);
             inputHandler.AttachInt8Handler(mTB_DLTWR);
             inputHandler.AttachInt8Handler(mTB_DLT);
