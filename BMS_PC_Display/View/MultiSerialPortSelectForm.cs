@@ -108,12 +108,12 @@ namespace BMS_PC_Display.View
                     }
                 }
 
-                // Cached ports that are not detected now are still listed, but unchecked, so
-                // confirming without ticking them drops them from the saved set.
+                // Cached ports that are not detected now are still listed, and checked, so
+                // confirming without changes keeps them in the saved set.
                 if (!isExist)   //不存在的话，需新增
                 {
                     int currentIndex = this.mDgv_SerialPort_Setting.Rows.Add();
-                    mDgv_SerialPort_Setting.Rows[currentIndex].Cells[0].Value = false;
+                    mDgv_SerialPort_Setting.Rows[currentIndex].Cells[0].Value = true;
                     mDgv_SerialPort_Setting.Rows[currentIndex].Cells[1].Value = item.Key;
                     mDgv_SerialPort_Setting.Rows[currentIndex].Cells[2].Value = item.Value.BaudRate;
                 }

@@ -164,7 +164,7 @@ namespace BMS.Tests
             Application.DoEvents();
             var grid = Field<DataGridView>(dialog, "mDgv_SerialPort_Setting");
             var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "/dev/ttyUSB98");
-            row.Cells[0].Value = true;
+            Assert.True((bool)row.Cells[0].Value);   // a cached port that is not plugged in now stays ticked
             row.Cells[2].Value = "56000";
             Field<Button>(dialog, "mBtn_Certain").PerformClick();
             mForm.Close();
