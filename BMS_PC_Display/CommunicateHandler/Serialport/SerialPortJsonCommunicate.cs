@@ -50,7 +50,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
         /// Per-port receive buffer, keyed by port name; ReliableSendCommand empties it before each
         /// send so a reply is not appended to stale bytes.
         /// </summary>
-        private Dictionary<string, byte[]> mSerialPortCacheData = new Dictionary<string, byte[]>();
+        private System.Collections.Concurrent.ConcurrentDictionary<string, byte[]> mSerialPortCacheData = new System.Collections.Concurrent.ConcurrentDictionary<string, byte[]>();
 
         public SerialPortJsonCommunicate(MainForm mainForm)
         {
@@ -307,7 +307,7 @@ namespace BMS_PC_Display.CommunicateHandler.Serialport
                 if (cache == null)
                 {
                     cache = new byte[0];
-                    mSerialPortCacheData.Add(portName, cache);
+                    mSerialPortCacheData[portName] = cache;
                 }
                 int dataBalanceStart = cache.Length;
                 // Appends the new chunk, e.g. a 5-byte cache plus 3 new bytes gives an 8-byte
